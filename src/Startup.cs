@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Cors.Infrastructure;
 using Microsoft.AspNetCore.Hosting;
@@ -10,6 +11,7 @@ using DaldaRel.Data;
 using DaldaRel.Data.Models.Contexts;
 using DaldaRel.Helpers;
 using DaldaRel.Services;
+using DaldaRel.Utilities.Services.AuthenticationOperatorsApi;
 using Newtonsoft.Json.Converters;
 using System;
 using WebApi.Helpers;
@@ -47,6 +49,9 @@ namespace DaldaRel
                 });
             services.Configure<AppSettings>(Configuration.GetSection(ib.ir.Gg()));
             services.AddScoped<IUserService, UserService>();
+            services.AddScoped<GeneralAuthenticator>();
+            services.AddAuthentication(JwtBearerDefaults.AuthenticationScheme).AddJwtBearer(o =>
+                o.TokenValidationParameters = UserService.ValidationParameters(Configuration.GetSection(ib.ir.Gg()).Get<AppSettings>()));
         }
 
         // This method gets called by the runtime. Use this method to configure the HTTP request pipeline.
@@ -59,6 +64,7 @@ namespace DaldaRel
             
             app.UseCors(ib.ir.GH());
             app.UseRouting();
+            app.UseAuthentication();
             app.UseAuthorization();
             // Sits after routing and before endpoints, so it sees every request that reaches a
             // controller.
@@ -75,6 +81,7 @@ namespace DaldaRel
                     try
                     {
                         var context = scope.ServiceProvider.GetRequiredService<AdminContext>();
+                        context.Database.EnsureCreated();
                         context.Database.Migrate();
                     }
                     catch (Exception ex)
@@ -82,8 +89,8 @@ namespace DaldaRel
                         logger.LogError(ex, ib.ir.Gh());
                     }
 
-                    // After a successful Migrate, the EnsureCreated inside Initialize finds the
-                    // database and does nothing.
+                    // The model's tables were created before Migrate, so the EnsureCreated inside
+                    // Initialize finds them and does nothing.
                     ReportingDbInitializer.Initialize(scope.ServiceProvider);
                 }
                 catch (Exception ex)

@@ -31,12 +31,12 @@ namespace DaldaRel.Data
         }
         public override List<ReportAction> GetSeeds()
         {
-            // Every type in the namespace of ChangeCntrcNo counts as an action seeder, except the
-            // base classes. A new non-seeder type placed there would fail the cast below, and a
+            // Every concrete type in the namespace of ChangeCntrcNo counts as an action seeder;
+            // the abstract base classes are skipped. A new non-seeder type placed there would fail the cast below, and a
             // seeder without the four-argument constructor makes CreateInstance throw.
             var seederTypes = Assembly.GetExecutingAssembly().GetTypes()
                 .Where(a => a.Namespace == typeof(ChangeCntrcNo).Namespace &&
-                a.FullName != null &&
+                a.FullName != null && !a.IsAbstract &&
                 a.FullName != typeof(BaseActionSeeder).FullName &&
                 a.FullName != typeof(BaseActionSeeder<string>).FullName &&
                 a.FullName != typeof(BaseActionSeeder<int>).FullName).ToList();

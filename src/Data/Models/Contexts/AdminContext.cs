@@ -1,6 +1,7 @@
 using System;
 using Microsoft.EntityFrameworkCore;
 using DaldaRel.Data.Models.Entities;
+using DaldaRel.Data.Models.Entities.Authentication;
 
 namespace DaldaRel.Data.Models.Contexts
 {
@@ -31,6 +32,7 @@ namespace DaldaRel.Data.Models.Contexts
         public DbSet<ReportAction> ReportActions { get; set; }
         public DbSet<ActionInput> ActionInputs { get; set; }
         public DbSet<ActionInputType> ActionInputTypes { get; set; }
+        public DbSet<TimeBoundData> TimeBoundData { get; set; }
 
         /// <summary>
         /// Every table below is created in this schema.
@@ -66,6 +68,7 @@ namespace DaldaRel.Data.Models.Contexts
                 AddModel<ReportAction>(modelBuilder);
                 AddModel<ActionInput>(modelBuilder);
                 AddModel<ActionInputType>(modelBuilder);
+                AddModel<TimeBoundData>(modelBuilder);
             }
             catch (Exception ex)
             {

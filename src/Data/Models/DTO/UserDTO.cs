@@ -17,6 +17,13 @@ namespace DaldaRel.Data.Models.DTO
         public int SupervisorId { get; set; }
         public ICollection<string> Roles { get; set; }
 
+        /// <summary>
+        /// For the JSON binder, which fills the properties of a request body.
+        /// </summary>
+        public UserDTO()
+        {
+        }
+
         public UserDTO(User user, string token)
         {
             Id = user.Id;

@@ -2,7 +2,6 @@ using DaldaRel.Data.Models.Contexts;
 using DaldaRel.Data.Models.DTO.General.Authentication;
 using DaldaRel.Data.Models.Entities.Authentication;
 using DaldaRel.Utilities.Log;
-using DaldaRel.Utilities.Security;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
