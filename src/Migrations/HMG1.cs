@@ -1,8 +1,13 @@
 using System;
+using System.Linq.Expressions;
 using DaldaRel.Data.Models.Contexts;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Migrations.Operations;
+using Microsoft.EntityFrameworkCore.Migrations.Operations.Builders;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace DaldaRel.Migrations
 {
@@ -10,6 +15,10 @@ namespace DaldaRel.Migrations
     [Microsoft.EntityFrameworkCore.Migrations.MigrationAttribute("20201007132009_HMG1")]
     public partial class HMG1 : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
+        #region Methods
+
+        #region Protected Methods
+
         /// <summary>
         /// Order matters: the schema must exist before any table in it, and each index must come
         /// after the table it covers. No foreign key constraints are created here, so tables can be
@@ -502,6 +511,182 @@ namespace DaldaRel.Migrations
                 schema: "admin",
                 table: "permission_employee",
                 column: "permission_id");
+
+            /// <summary>
+            /// Principal tables are created before the tables whose foreign keys point at them, because
+            /// a foreign key cannot name a table that does not exist yet.
+            /// </summary>
+            // Identity "1, 1" makes SQL Server assign ids starting at 1 and stepping by 1. Columns
+            // without nullable: true are NOT NULL, so here only ReportIcon accepts NULL. The
+            // comment argument stores a table description.
+            migrationBuilder.CreateTable(name: "COM_ReportGroup",
+                                         columns: m => new { Id = m.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1"), Title = m.Column<string>(maxLength: 100), FormType = m.Column<int>(), Key = m.Column<int>(), IsBasic = m.Column<bool>(), ReportIcon = m.Column<string>(nullable: true), Order = m.Column<int>() },
+                                         constraints: c => { c.PrimaryKey("PK_COM_ReportGroup", t => t.Id); },
+                                         comment: "گروه گزارش");
+
+            migrationBuilder.CreateTable(name: "COM_SubsystemGroup",
+                                         columns: m => new { Id = m.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1"), Title = m.Column<string>(maxLength: 100) },
+                                         constraints: c => { c.PrimaryKey("PK_COM_SubsystemGroup", t => t.Id); },
+                                         comment: "گروه زیر سیستم");
+
+            migrationBuilder.CreateTable(name: "COM_Reports",
+                                         columns: m => new { Id = m.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1"), Title = m.Column<string>(maxLength: 100), QueryCode = m.Column<string>(), WhereClause = m.Column<string>(), Key = m.Column<string>(maxLength: 100), Order = m.Column<int>(), ReportGroupId = m.Column<int>() },
+                                         constraints: m =>
+                                         {
+                                             m.PrimaryKey("PK_COM_Reports", t => t.Id);
+                                             // With cascade, deleting a report group also deletes
+                                             // every report that points at it.
+                                             m.ForeignKey(name: "FK_COM_Reports_COM_ReportGroup_ReportGroupId",
+                                                          column: r => r.ReportGroupId,
+                                                          principalTable: "COM_ReportGroup",
+                                                          principalColumn: "Id",
+                                                          onDelete: ReferentialAction.Cascade);
+                                         },
+                                         comment: "گزارش");
+
+            // This table is created last because it references both group tables. Icon is its only
+            // nullable column.
+            migrationBuilder.CreateTable(name: "COM_Subsystem",
+                                         columns: m => new { Id = m.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1"), Title = m.Column<string>(maxLength: 100), Icon = m.Column<string>(nullable: true), Key = m.Column<string>(maxLength: 100), IsBasic = m.Column<bool>(), Order = m.Column<int>(), SubsystemGroupId = m.Column<int>(), ReportGroupId = m.Column<int>() },
+                                         constraints: m =>
+                                         {
+                                             m.PrimaryKey("PK_COM_Subsystem", t => t.Id);
+                                             // With restrict, deleting a report group fails while
+                                             // any subsystem still points at it. This differs from
+                                             // reports, which are removed along with their group.
+                                             m.ForeignKey(name: "FK_COM_Subsystem_COM_ReportGroup_ReportGroupId",
+                                                          column: r => r.ReportGroupId,
+                                                          principalTable: "COM_ReportGroup",
+                                                          principalColumn: "Id",
+                                                          onDelete: ReferentialAction.Restrict);
+                                             m.ForeignKey(name: "FK_COM_Subsystem_COM_SubsystemGroup_SubsystemGroupId",
+                                                          column: r => r.SubsystemGroupId,
+                                                          principalTable: "COM_SubsystemGroup",
+                                                          principalColumn: "Id",
+                                                          onDelete: ReferentialAction.SetNull);
+                                         },
+                                         comment: "زیر سیستم");
+
+            // All three header lines reject null and hold at most 100 characters. Identity starts
+            // at 1 and steps by 1, so the database assigns Id.
+            migrationBuilder.CreateTable(
+                name: "ReportHeader",
+                columns: table => new
+                {
+                    Id = table.Column<int>(nullable: false)
+                        .Annotation("SqlServer:Identity", "1, 1"),
+                    ReportHeader1 = table.Column<string>(maxLength: 100, nullable: false),
+                    ReportHeader2 = table.Column<string>(maxLength: 100, nullable: false),
+                    ReportHeader3 = table.Column<string>(maxLength: 100, nullable: false),
+                    FiscalYearHeader = table.Column<bool>(nullable: false),
+                    ReportHeaderTypeId = table.Column<int>(nullable: false),
+                    CreateActiveUserId = table.Column<int>(nullable: false),
+                    TransitionState = table.Column<int>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ReportHeader", x => x.Id);
+                    // Requires the ReportHeaderType table to exist before this runs. Cascade means
+                    // deleting a header type also deletes every header row pointing to it.
+                    table.ForeignKey(
+                        name: "FK_ReportHeader_ReportHeaderType_ReportHeaderTypeId",
+                        column: x => x.ReportHeaderTypeId,
+                        principalTable: "ReportHeaderType",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            /// <summary>
+            /// Both referenced tables must already exist when this runs, or the foreign keys cannot be
+            /// created.
+            /// </summary>
+            migrationBuilder.CreateTable(
+                name: "NLdC8HbJ",
+                schema: "dbo",
+                columns: table => new
+                {
+                    Id = table.Column<int>(nullable: false)
+                        .Annotation("WzCkkPRS", "5BFhWUf9"),
+                    ReportGroupId = table.Column<int>(nullable: false),
+                    ReportItemTypeId = table.Column<int>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("IdS35sRU", x => x.Id);
+                    // Deleting a report group also deletes all its rows here, and changing the
+                    // group's referenced key is refused while rows still point at it.
+                    table.ForeignKey(
+                        name: "QLua2Np4",
+                        column: x => x.ReportGroupId,
+                        principalTable: "5SIj82Ei",
+                        principalColumn: "0Qr3z8sr",
+                        principalSchema: "bFIiyS1K",
+                        onUpdate: ReferentialAction.NoAction,
+                        onDelete: ReferentialAction.Cascade);
+                    // The item type link works the same way, so a row goes when either its group
+                    // or its type is deleted.
+                    table.ForeignKey(
+                        name: "5Nfpw7hY",
+                        column: x => x.ReportItemTypeId,
+                        principalTable: "w8lDO2Kb",
+                        principalColumn: "0Qr3z8sr",
+                        principalSchema: "bFIiyS1K",
+                        onUpdate: ReferentialAction.NoAction,
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            var mb = migrationBuilder;
+            mb.CreateTable(nameof(ReportHeaderDefinition),
+                q => new
+                {
+                    Id = q.Column<int>(name: nameof(ReportHeaderDefinition.Id)),
+                    IsEnable = q.Column<bool>(name: nameof(ReportHeaderDefinition.IsEnable)),
+                    IsDelete = q.Column<bool>(name: nameof(ReportHeaderDefinition.IsDelete)),
+                    Title = q.Column<string>(name: nameof(ReportHeaderDefinition.Title)),
+                    Order = q.Column<int>(name: nameof(ReportHeaderDefinition.Order)),
+                    PageOrder = q.Column<int>(name: nameof(ReportHeaderDefinition.PageOrder)),
+                },
+                constraints: q => q.PrimaryKey("PK_ReportHeaderDefinition", _ => _.Id));
+            mb.CreateTable(nameof(ReportHeaderItem),
+                q => new
+                {
+                    Id = q.Column<int>(name: nameof(ReportHeaderItem.Id)),
+                    IsEnable = q.Column<bool>(name: nameof(ReportHeaderItem.IsEnable)),
+                    Order = q.Column<int>(name: nameof(ReportHeaderItem.Order)),
+                    ReportHeaderId = q.Column<int>(name: nameof(ReportHeaderItem.ReportHeaderId)),
+                    ReportItemId = q.Column<int>(name: nameof(ReportHeaderItem.ReportItemId)),
+                },
+                constraints: q =>
+                {
+                    q.PrimaryKey($"PK_{nameof(ReportHeaderItem)}", _ => _.Id);
+                    q.ForeignKey(
+                        $"FK_{nameof(ReportHeaderItem)}_{nameof(ReportHeaderDefinition)}_{nameof(ReportHeaderItem.ReportHeaderId)}",
+                        _ => _.ReportHeaderId,
+                        nameof(ReportHeaderDefinition),
+                        nameof(ReportHeaderDefinition.Id),
+                        "dbo",
+                        ReferentialAction.NoAction,
+                        ReferentialAction.Cascade);
+                    q.ForeignKey(
+                        $"FK_{nameof(ReportHeaderItem)}_{nameof(ReportItemDefinition)}_{nameof(ReportHeaderItem.ReportItemId)}",
+                        _ => _.ReportItemId,
+                        nameof(ReportItemDefinition),
+                        nameof(ReportItemDefinition.Id),
+                        "dbo",
+                        ReferentialAction.NoAction,
+                        ReferentialAction.Cascade);
+                });
         }
+
+        /// <summary>
+        /// Rolling back only removes the history entry; nothing else is reverted.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        #endregion Protected Methods
+
+        #endregion Methods
     }
 }

@@ -1,0 +1,103 @@
+// Stand-in for ModelNames, the accessors that hide the migrations' own names from a reader.
+// The real texts are not part of this repository and are not reproduced: every accessor
+// returns its own name, so ModelNames.Table01() gives "Table01".
+namespace DaldaRel.Migrations
+{
+    public static class ModelNames
+    {
+        public static string Collection01() => nameof(Collection01);
+        public static string Collection02() => nameof(Collection02);
+        public static string Collection03() => nameof(Collection03);
+        public static string Collection04() => nameof(Collection04);
+        public static string Collection05() => nameof(Collection05);
+        public static string Collection06() => nameof(Collection06);
+        public static string Collection07() => nameof(Collection07);
+        public static string Collection08() => nameof(Collection08);
+        public static string Collection09() => nameof(Collection09);
+        public static string Column01() => nameof(Column01);
+        public static string Column02() => nameof(Column02);
+        public static string Column03() => nameof(Column03);
+        public static string Column04() => nameof(Column04);
+        public static string Column05() => nameof(Column05);
+        public static string Column06() => nameof(Column06);
+        public static string Column07() => nameof(Column07);
+        public static string Column08() => nameof(Column08);
+        public static string Column09() => nameof(Column09);
+        public static string Column10() => nameof(Column10);
+        public static string Column11() => nameof(Column11);
+        public static string Column12() => nameof(Column12);
+        public static string Column13() => nameof(Column13);
+        public static string Column14() => nameof(Column14);
+        public static string Column15() => nameof(Column15);
+        public static string Column16() => nameof(Column16);
+        public static string Column17() => nameof(Column17);
+        public static string Column18() => nameof(Column18);
+        public static string Column19() => nameof(Column19);
+        public static string Column20() => nameof(Column20);
+        public static string Column21() => nameof(Column21);
+        public static string Column22() => nameof(Column22);
+        public static string Column23() => nameof(Column23);
+        public static string Column24() => nameof(Column24);
+        public static string Column25() => nameof(Column25);
+        public static string Column26() => nameof(Column26);
+        public static string Column27() => nameof(Column27);
+        public static string Column28() => nameof(Column28);
+        public static string Column29() => nameof(Column29);
+        public static string Column30() => nameof(Column30);
+        public static string Column31() => nameof(Column31);
+        public static string Column32() => nameof(Column32);
+        public static string Column33() => nameof(Column33);
+        public static string Column34() => nameof(Column34);
+        public static string Column35() => nameof(Column35);
+        public static string Column36() => nameof(Column36);
+        public static string Column37() => nameof(Column37);
+        public static string Column38() => nameof(Column38);
+        public static string Column39() => nameof(Column39);
+        public static string Column40() => nameof(Column40);
+        public static string Column41() => nameof(Column41);
+        public static string Column42() => nameof(Column42);
+        public static string Column43() => nameof(Column43);
+        public static string Entity01() => nameof(Entity01);
+        public static string Entity02() => nameof(Entity02);
+        public static string Entity03() => nameof(Entity03);
+        public static string Entity04() => nameof(Entity04);
+        public static string Entity05() => nameof(Entity05);
+        public static string Entity06() => nameof(Entity06);
+        public static string Entity07() => nameof(Entity07);
+        public static string Entity08() => nameof(Entity08);
+        public static string Entity09() => nameof(Entity09);
+        public static string Entity10() => nameof(Entity10);
+        public static string Entity11() => nameof(Entity11);
+        public static string Entity12() => nameof(Entity12);
+        public static string Entity13() => nameof(Entity13);
+        public static string Entity14() => nameof(Entity14);
+        public static string Entity15() => nameof(Entity15);
+        public static string Entity16() => nameof(Entity16);
+        public static string ForeignKey01() => nameof(ForeignKey01);
+        public static string ForeignKey02() => nameof(ForeignKey02);
+        public static string ForeignKey03() => nameof(ForeignKey03);
+        public static string ForeignKey04() => nameof(ForeignKey04);
+        public static string ForeignKey05() => nameof(ForeignKey05);
+        public static string ForeignKey06() => nameof(ForeignKey06);
+        public static string ForeignKey07() => nameof(ForeignKey07);
+        public static string ForeignKey08() => nameof(ForeignKey08);
+        public static string ForeignKey09() => nameof(ForeignKey09);
+        public static string ForeignKey10() => nameof(ForeignKey10);
+        public static string KeyProperty() => nameof(KeyProperty);
+        public static string Table01() => nameof(Table01);
+        public static string Table02() => nameof(Table02);
+        public static string Table03() => nameof(Table03);
+        public static string Table04() => nameof(Table04);
+        public static string Table05() => nameof(Table05);
+        public static string Table06() => nameof(Table06);
+        public static string Table08() => nameof(Table08);
+        public static string Table09() => nameof(Table09);
+        public static string Table10() => nameof(Table10);
+        public static string Table11() => nameof(Table11);
+        public static string Table12() => nameof(Table12);
+        public static string Table13() => nameof(Table13);
+        public static string Table14() => nameof(Table14);
+        public static string Table15() => nameof(Table15);
+        public static string Table16() => nameof(Table16);
+    }
+}
