@@ -49,6 +49,11 @@ public interface ISqlSession : IDisposable
     IEnumerable<BatchResult> Execute(string sql, IReadOnlyList<Parameter> parameters);
     /// <summary>Runs a stored procedure by name with the RPC's parameters (not sp_executesql).</summary>
     IEnumerable<BatchResult> ExecuteProcedure(string name, IReadOnlyList<Parameter> parameters);
+    /// <summary>Resets the session as sp_reset_connection does (the RESETCONNECTION bit of a pooled connection):
+    /// SET options back to their defaults and an open transaction rolled back.</summary>
+    void Reset()
+    {
+    }
     bool InTransaction { get; }
     void BeginTransaction();
     void Commit();

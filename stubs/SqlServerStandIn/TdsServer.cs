@@ -133,7 +133,7 @@ internal sealed class TdsConnection
         _session = null;
     }
 
-    /// <summary>Answers messages until the client disconnects; the RESETCONNECTION bit needs no work here.</summary>
+    /// <summary>Answers messages until the client disconnects; a pooled connection's RESETCONNECTION bits reset the session.</summary>
     public async Task Run()
     {
         while (true)
@@ -142,6 +142,10 @@ internal sealed class TdsConnection
             if ((status & 0x02) != 0)
             {
                 continue; // the client asked to ignore this message
+            }
+            if ((status & 0x18) != 0)
+            {
+                _session?.Reset();
             }
             _out.SetLength(0);
             switch (type)
