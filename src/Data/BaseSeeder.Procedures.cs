@@ -28,8 +28,8 @@ BEGIN
         RETURN 1;
     END
     UPDATE PreInvoice SET SaleAccept = 1, PortalId = @PortalId WHERE PreInvoiceMasterKey = @Id;
-    INSERT INTO SaleInvoice (PreInvoiceMasterKey, CustomerMasterKey, VisitorMasterKey, Date, TotalPrice)
-        SELECT PreInvoiceMasterKey, CustomerMasterKey, VisitorMasterKey, Date, TotalPrice FROM PreInvoice WHERE PreInvoiceMasterKey = @Id;
+    INSERT INTO SaleInvoice (PreInvoiceMasterKey, CustomerMasterKey, VisitorMasterKey, Date, TotalPrice, IsReturn)
+        SELECT PreInvoiceMasterKey, CustomerMasterKey, VisitorMasterKey, Date, TotalPrice, 0 FROM PreInvoice WHERE PreInvoiceMasterKey = @Id;
     SELECT N'Pre-invoice ' + CONVERT(NVARCHAR(20), @Id) + N' accepted.' AS Message;
     RETURN 0;
 END";
