@@ -52,10 +52,10 @@ CROSS JOIN (SELECT ISNULL(SUM(CASE WHEN mo.Kind = 6 THEN a.Bed - a.Bes ELSE 0 EN
 )";
 
         /// <summary>
-        /// View body: the lines of return invoices (ledger documents 17, 21 and 27). BalanceStatus is
-        /// the invoice number the customer activity row passes as CustActNumber.
+        /// The lines of sale or return invoices; BalanceStatus is the invoice number the customer
+        /// activity row passes as CustActNumber. The IsReturn value and ") d" close it.
         /// </summary>
-        public const string Report_CustActReturnDetail_Query = @"
+        private const string CustActDetail = @"
 SELECT d.ProductName AS CustActDescription, d.Gross AS CustActRawPrice, d.UnitsNumber AS UnitsNumber,
        d.ItemsPrice AS ItemsPrice, d.ItemsNumber AS ItemsNumber,
        d.Net * (100 + d.TaxPercent + d.ChargePercent) / 100 AS CustActTotalPrice,
@@ -68,26 +68,18 @@ FROM (SELECT s.SaleInvoiceMasterKey, p.Name AS ProductName, i.UnitsNumber, i.Ite
       FROM SaleInvoiceItem i
       INNER JOIN SaleInvoice s ON s.SaleInvoiceMasterKey = i.SaleInvoiceMasterKey
       INNER JOIN Product p ON p.ProductMasterKey = i.ProductMasterKey
-      WHERE s.IsReturn = 1) d";
+      WHERE s.IsReturn = ";
+
+        /// <summary>
+        /// View body: the lines of return invoices (ledger documents 17, 21 and 27).
+        /// </summary>
+        public const string Report_CustActReturnDetail_Query = CustActDetail + "1) d";
 
         /// <summary>
         /// View body: the lines of sale invoices (ledger document 20), keyed by BalanceStatus like
         /// the return detail.
         /// </summary>
-        public const string Report_CustActSellDetail_Query = @"
-SELECT d.ProductName AS CustActDescription, d.Gross AS CustActRawPrice, d.UnitsNumber AS UnitsNumber,
-       d.ItemsPrice AS ItemsPrice, d.ItemsNumber AS ItemsNumber,
-       d.Net * (100 + d.TaxPercent + d.ChargePercent) / 100 AS CustActTotalPrice,
-       d.Gross - d.Net AS CustActDiscountPrice, d.SaleInvoiceMasterKey AS BalanceStatus
-FROM (SELECT s.SaleInvoiceMasterKey, p.Name AS ProductName, i.UnitsNumber, i.ItemsNumber, i.ItemsPrice,
-             i.TaxPercent, i.ChargePercent,
-             (i.UnitsNumber * p.ContentNumber + i.ItemsNumber) * i.ItemsPrice AS Gross,
-             (i.UnitsNumber * p.ContentNumber + i.ItemsNumber) * i.ItemsPrice * (100 - i.DiscountPercent - i.PromotionPercent) / 100
-                 - i.ValueDiscount AS Net
-      FROM SaleInvoiceItem i
-      INNER JOIN SaleInvoice s ON s.SaleInvoiceMasterKey = i.SaleInvoiceMasterKey
-      INNER JOIN Product p ON p.ProductMasterKey = i.ProductMasterKey
-      WHERE s.IsReturn = 0) d";
+        public const string Report_CustActSellDetail_Query = CustActDetail + "0) d";
 
         /// <summary>
         /// The ledger rows of one customer. CustActRemain is the running balance (rows ordered by
