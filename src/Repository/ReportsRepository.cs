@@ -503,7 +503,7 @@ namespace DaldaRel.Repository
                 }
 
                 // The supervisor argument always goes last, after all group filters.
-                if (reportItem.HasSupervisory && supervisorId > 0)
+                if (reportItem.HasSupervisory)
                 {
                     SqlParameter supervisoryParam = new SqlParameter();
                     supervisoryParam.ParameterName = Constants.SUPERVOSIRY_PARAM();

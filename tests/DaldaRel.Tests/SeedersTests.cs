@@ -148,13 +148,15 @@ namespace DaldaRel.Tests
         [Fact]
         public async Task FunctionItemAnswersItsReport()
         {
-            // The supervisor id goes last; a user without one makes the call one argument short
-            // (Msg 313), as the given code builds it.
-            var rows = (await Report("supervisor", ReportGroupsSeeder.Items.CustomerBedehkaranGhadimi,
-                new { Key = FA.DateFrom, Operator = "BTW", Value = new[] { "1390/01/01", "1410/01/01" } }))[0]["data"];
+            var dates = new { Key = FA.DateFrom, Operator = "BTW", Value = new[] { "1390/01/01", "1410/01/01" } };
+            var all = (await Report("reporter", ReportGroupsSeeder.Items.CustomerBedehkaranGhadimi, dates))[0]["data"];
+            var supervised = (await Report("supervisor", ReportGroupsSeeder.Items.CustomerBedehkaranGhadimi, dates))[0]["data"];
 
-            Assert.NotEmpty(rows);
-            Assert.Equal(10, rows[0].Count());
+            Assert.Equal(10, all[0].Count());
+            // Customers 1 and 3 are visited under supervisor 2, customer 2 under supervisor 3.
+            Assert.Contains(all, row => (int)row[0] == 2);
+            Assert.NotEmpty(supervised);
+            Assert.All(supervised, row => Assert.Contains((int)row[0], new[] { 1, 3 }));
         }
 
         [Fact]
