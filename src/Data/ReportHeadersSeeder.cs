@@ -73,9 +73,9 @@ namespace DaldaRel.Data
            , DateTime
            , PreInvoiceId, PreInvoiceCanAccept, PreInvoiceCanReject, PreInvoiceTotal, PreInvoiceDate, PreInvoiceSaleAccept, PreInvoiceAccountantAccept
            , CustActDescription, CustActBed, CustActBes, CustActRemain, CustActBedPeriod, CustActBesPeriod, CustActRemainPeriod, CustActBedAll, CustActBesAll, CustActRemainAll, CustActDocNo, CustomerTel, CustActNumber, CustActIs17, CustActIs20, CustActIs21, CustActIs27, CustActTotalPrice, CustActDiscountPrice, CustActRawPrice
-           , [System.ComponentModel.Description("بستانکار")] BalanceCredit
-           , [System.ComponentModel.Description("بدهکار")] BalanceDebt
-           , [System.ComponentModel.Description("فروش روزانه")] DayString
+           , BalanceCredit
+           , BalanceDebt
+           , DayString
         }
         /// <summary>
         /// Name is the enum member's text, e.g. Items.CustomerId gives Name "CustomerId". The class

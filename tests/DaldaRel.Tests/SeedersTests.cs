@@ -196,7 +196,7 @@ namespace DaldaRel.Tests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Contains("accepted", JObject.Parse(await response.Content.ReadAsStringAsync())["message"].ToString());
             using var read = _api.NewContext();
-            Assert.Equal(1, read.Database.SqlQueryRaw<int>($"SELECT CAST(SaleAccept AS INT) AS [Value] FROM PreInvoice WHERE PreInvoiceMasterKey = {_api.PreInvoiceId}").Single());
+            Assert.Equal(1, read.Database.SqlQuery<int>($"SELECT CAST(SaleAccept AS INT) AS [Value] FROM PreInvoice WHERE PreInvoiceMasterKey = {_api.PreInvoiceId}").Single());
         }
     }
 }
