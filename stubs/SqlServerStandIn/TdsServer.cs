@@ -492,8 +492,8 @@ internal sealed class TdsConnection
             case SqlType.VarChar:
             case SqlType.VarBinary:
                 int limit = column.Type == SqlType.NVarChar ? 4000 : 8000;
-                bool max = column.MaxLength < 0 || column.MaxLength > limit
-                    || rows.Any(row => row[index] is string s && s.Length > limit || row[index] is byte[] b && b.Length > limit);
+                // PLP only for a value that needs it: SqlClient 6.1 misreads a PLP length that a packet boundary splits.
+                bool max = rows.Any(row => row[index] is string s && s.Length > limit || row[index] is byte[] b && b.Length > limit);
                 return column with { MaxLength = max ? -1 : limit };
             default:
                 return column;
