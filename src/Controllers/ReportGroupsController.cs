@@ -134,6 +134,9 @@ namespace DaldaRel.Controllers
         [HttpGet("FilterSelectors/{selectorName}")]
         public async Task<ActionResult<ReportFilterSelectorDTO>> GetReportFilterSelectors(string selectorName)
         {
+            // Only the selector of an active filter, as the menu hands it out, is run.
+            if (!_context.ReportFilters.Any(m => m.ViewName != null && m.IsActive && m.ViewName.Replace("dbo.", "") == selectorName))
+                return NotFound();
             var supervisorId = _userService.GetByContext(HttpContext).SupervisorId;
             return FetchReportFilterSelector(_context, selectorName, supervisorId);
         }
@@ -155,6 +158,7 @@ namespace DaldaRel.Controllers
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                throw;
             }
 
             using (var cmd = conn.CreateCommand())

@@ -58,14 +58,14 @@ namespace DaldaRel.Repository
                         var parameters = makeReportFilteringQuery(reportQueryFilters, ref query);
 
                         // The supervisor condition is appended after any filter conditions. WHERE
-                        // is added here only when filtering produced no parameters.
+                        // is added here only when filtering produced no conditions.
                         if (reportItem.HasSupervisory && supervisorId > 0)
                         {
                             SqlParameter supervisoryParam = new SqlParameter();
                             supervisoryParam.ParameterName = Constants.SUPERVOSIRY_PARAM();
                             supervisoryParam.Direction = ParameterDirection.Input;
                             supervisoryParam.Value = supervisorId;
-                            if (parameters.Count == 0)
+                            if (!query.Contains(Constants.WHERE_CLAUSE()))
                             {
                                 query += Constants.WHERE_CLAUSE_WHITESPACE();
                             }
@@ -86,7 +86,7 @@ namespace DaldaRel.Repository
                             supervisoryParam.ParameterName = Constants.SUPERVOSIRY_PARAM();
                             supervisoryParam.Direction = ParameterDirection.Input;
                             supervisoryParam.Value = supervisorId;
-                            if (parameters.Count == 0)
+                            if (!query.Contains(Constants.WHERE_CLAUSE()))
                             {
                                 query += Constants.WHERE_CLAUSE_WHITESPACE();
                             }
@@ -186,7 +186,7 @@ namespace DaldaRel.Repository
                             supervisoryParam.ParameterName = Constants.SUPERVOSIRY_PARAM();
                             supervisoryParam.Direction = ParameterDirection.Input;
                             supervisoryParam.Value = supervisorId;
-                            if (parameters.Count == 0)
+                            if (!partsQuery.Contains(Constants.WHERE_CLAUSE()))
                             {
                                 partsQuery += Constants.WHERE_CLAUSE_WHITESPACE();
                             }
@@ -344,8 +344,7 @@ namespace DaldaRel.Repository
                     parameters.Add(p1_1);
                 }
                 // WHERE is appended only when at least one condition was produced. The supervisor
-                // step in Make relies on the returned parameter count to decide whether it must
-                // add WHERE itself.
+                // step in Make adds WHERE itself when the query has none.
                 if (queryConditions.Any())
                     query += Constants.WHERE_CLAUSE() + string.Join(Constants.AND(), queryConditions);
             }
@@ -530,7 +529,7 @@ namespace DaldaRel.Repository
         /// <summary>
         /// Runs a command on the context's connection and returns every row as a list of column
         /// values in column order. The connection is opened if it is closed, and closed afterwards
-        /// only when shouldCloseConnection is true.
+        /// only when shouldCloseConnection is true or the command fails.
         /// </summary>
         private static List<List<object>> getData(AdminContext context, string cmdTxt, bool shouldCloseConnection, params SqlParameter[] sqlParameters)
         {
@@ -568,6 +567,7 @@ namespace DaldaRel.Repository
                 catch (Exception e)
                 {
                     System.Console.WriteLine(e);
+                    connection.Close();
                     throw e;
                 }
             }
@@ -660,15 +660,24 @@ namespace DaldaRel.Repository
                                     {
                                         dataMap[currentSetTitle] = new List<object>();
                                     }
+                                    // A NULL cell is kept as a null value.
+                                    if (fieldValue is DBNull)
+                                    {
+                                        dataMap[currentSetTitle].Add(null);
+                                        continue;
+                                    }
                                     try
                                     {
-                                        // Values are stored as Int32 when that conversion
-                                        // succeeds. Only when it throws does the code fall back to
+                                        // Values are stored as Int32 when they are whole and that
+                                        // conversion succeeds. Otherwise the code falls back to
                                         // Int64 for whole numbers or decimal otherwise. For
                                         // example, 3000000000 overflows Int32, converts to decimal
                                         // 3000000000 and Int64 3000000000, the difference is 0,
                                         // and it is stored as a long.
-                                        dataMap[currentSetTitle].Add(Convert.ToInt32(fieldValue));
+                                        var valueInt32 = Convert.ToInt32(fieldValue);
+                                        if (valueInt32 != Convert.ToDecimal(fieldValue))
+                                            throw new InvalidCastException();
+                                        dataMap[currentSetTitle].Add(valueInt32);
 
                                     }
                                     catch (Exception)
@@ -708,7 +717,7 @@ namespace DaldaRel.Repository
                             setsTitles.ForEach(c =>
                             {
                                 reportData.Data.Add(dataMap[c]);
-                                reportData.Labels.Add(labelsMap[c]);
+                                reportData.Labels.Add(labelsMap.GetValueOrDefault(c, new List<string>()));
                             });
                         }
                         else
@@ -730,6 +739,8 @@ namespace DaldaRel.Repository
                     }
                 }
             }
+            if (connection.State == ConnectionState.Open && shouldCloseConnection)
+                connection.Close();
             return reportData;
         }
     }

@@ -21,6 +21,7 @@ namespace DaldaRel.Tests
             AddUser("reporter", "pass", Role.Items.Reporter);
             AddUser("supervised", "pass", Role.Items.Reporter, supervisorId: 5);
             AddUser("admin", "pass", Role.Items.Admin);
+            var both = AddUser("both", "pass", Role.Items.Reporter);
             using var context = NewContext();
             foreach (var sql in new[]
             {
@@ -29,6 +30,7 @@ namespace DaldaRel.Tests
                     (3, N'Babak', '1399/03/10', 300, 2, 5), (4, N'Ali', '1398/12/10', 400, 3, 5)",
                 "CREATE VIEW SaleView AS SELECT CustomerName, Amount AS TotalPrice, VisitorId, Date AS DateFrom, SupervisorId FROM Sale",
                 "CREATE VIEW SaleChart AS SELECT VisitorId AS SetId, CustomerName AS Label, Amount AS Value FROM Sale WHERE VisitorId < 3",
+                "CREATE VIEW SaleShares AS SELECT VisitorId AS SetId, CASE WHEN Id = 2 THEN NULL ELSE Amount / 8.0 END AS Value FROM Sale",
                 "CREATE VIEW SaleTotals AS SELECT SUM(Amount) AS TotalPrice, COUNT(*) AS ItemsNumber FROM Sale",
                 @"CREATE FUNCTION SalesOf(@VisitorIds NVARCHAR(MAX), @From NVARCHAR(10), @To NVARCHAR(10)) RETURNS TABLE AS RETURN
                     (SELECT CustomerName, TotalPrice FROM SaleView
@@ -100,6 +102,11 @@ namespace DaldaRel.Tests
                     {
                         Name = "SaleChart", Title = "Sale chart", DbObjectName = "SaleChart", ReportItemType = new ReportItemType { Name = "Chart", SpanSize = 6, ChartType = "bar" },
                         ReportChartDataSets = new List<ReportChartDataSet> { new ReportChartDataSet { Label = "Sales", ReportChartStyle = new ReportChartStyle { Name = "Default" } } }
+                    },
+                    new ReportItem
+                    {
+                        Name = "SaleShares", Title = "Sale shares", DbObjectName = "SaleShares", Order = 1,
+                        ReportItemType = new ReportItemType { Name = "Chart", SpanSize = 6, ChartType = "pie", HasStaticLabels = true }
                     }
                 }
             };
@@ -128,6 +135,11 @@ namespace DaldaRel.Tests
                 context.RoleReports.Add(new RoleReport { ReportGroupId = group.Id, RoleId = reporter.Id });
             context.RoleReports.Add(new RoleReport { ReportGroupId = parent.Id, RoleId = admin.Id });
             context.RoleReports.Add(new RoleReport { ReportGroupId = adminOnly.Id, RoleId = admin.Id });
+            // "both" reaches the sale list through two roles.
+            var supervisor = new Role { Name = "Supervisor", Title = "Supervisor" };
+            context.UserRoles.Add(new RoleUser { UserId = both.Id, Role = supervisor });
+            foreach (var group in new[] { parent, sales })
+                context.RoleReports.Add(new RoleReport { ReportGroupId = group.Id, Role = supervisor });
             context.ChangeLogs.Add(new ChangeLog("first", "1399/01/01", 1, 1, 0));
             context.SaveChanges();
             (SalesGroupId, FunctionGroupId, ChartGroupId, TotalsGroupId, AdminGroupId) = (sales.Id, function.Id, chart.Id, totals.Id, adminOnly.Id);
@@ -160,6 +172,7 @@ namespace DaldaRel.Tests
         {
             var reporter = JObject.Parse(await (await _api.LogIn("reporter", "pass")).GetStringAsync("api/ReportGroups"));
             var admin = JObject.Parse(await (await _api.LogIn("admin", "pass")).GetStringAsync("api/ReportGroups"));
+            var both = JObject.Parse(await (await _api.LogIn("both", "pass")).GetStringAsync("api/ReportGroups"));
 
             Assert.Equal(10100, reporter["currentVersion"].Value<int>());
             var group = Assert.Single(reporter["items"]);
@@ -173,6 +186,7 @@ namespace DaldaRel.Tests
             Assert.Equal("Default", Assert.Single(group["children"][2]["items"][0]["dataSets"])["name"].ToString());
             Assert.Equal(new[] { "TotalPrice" }, group["children"][3]["items"][0]["topParts"].Select(p => p["name"].ToString()));
             Assert.Equal(new[] { "Admin only" }, Assert.Single(admin["items"])["children"].Select(c => c["title"].ToString()));
+            Assert.Equal(group["children"].Select(c => c["title"]), Assert.Single(both["items"])["children"].Select(c => c["title"]));
         }
 
         [Fact]
@@ -193,6 +207,7 @@ namespace DaldaRel.Tests
             var rows = Rows((await Report("supervised", _api.SalesGroupId, F("CustomerName", "LIKE", "Ali")))[0]);
             Assert.Equal(new[] { new[] { "Ali", "100" }, new[] { "Ali", "400" } }, rows);
             Assert.Equal(3, Rows((await Report("supervised", _api.SalesGroupId))[0]).Length);
+            Assert.Equal(new[] { new[] { "Ali", "100" }, new[] { "Babak", "300" } }, Rows((await Report("supervised", _api.SalesGroupId, F("VisitorId", "IN", new[] { 1, 2 })))[0]));
         }
 
         [Fact]
@@ -206,10 +221,13 @@ namespace DaldaRel.Tests
         [Fact]
         public async Task ChartItemGroupsRowsIntoSetsAndPartsFillTopAndBottom()
         {
-            var chart = (await Report("reporter", _api.ChartGroupId))[0];
+            var charts = await Report("reporter", _api.ChartGroupId);
+            var chart = charts[0];
             Assert.Equal(new[] { "1", "2" }, chart["setsTitle"].Select(t => t.ToString()));
             Assert.Equal(new[] { new[] { "100", "200" }, new[] { "300" } }, Rows(chart));
             Assert.Equal(new[] { "Ali", "Alireza" }, chart["labels"][0].Select(l => l.ToString()));
+            // A fraction is kept, a NULL value stays null, and sets need no label column.
+            Assert.Equal(new[] { new[] { "12.5", "" }, new[] { "37.5" }, new[] { "50" } }, Rows(charts[1]));
 
             var totals = (await Report("reporter", _api.TotalsGroupId))[0];
             Assert.Equal(new[] { "1000" }, totals["topData"].Select(v => v.ToString()));
@@ -235,6 +253,8 @@ namespace DaldaRel.Tests
             var one = JObject.Parse(await client.GetStringAsync("api/ReportGroups/FilterSelectors/Udf_Filter_Visitor"));
             Assert.Equal(new[] { 1, 2, 3 }, one["keys"].Select(k => k.Value<int>()).OrderBy(k => k));
             Assert.Contains("Visitor 3", one["values"].Select(v => v.ToString()));
+            // Only the selector of an active filter is run.
+            Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("api/ReportGroups/FilterSelectors/Udf_Filter_Missing")).StatusCode);
 
             var all = JObject.Parse(await client.GetStringAsync("api/ReportGroups/FilterSelectors"));
             // The action keys selectors by ViewName with a hidden text replaced (ib.ir.GJ()); the

@@ -28,10 +28,11 @@ namespace DaldaRel.Data.Models.DTO
             Path = reportGroup.Path;
             Icon = reportGroup.Icon;
             Hidden = reportGroup.Hidden;
-            // A child reached through several matching roles yields one row per role and so
-            // appears more than once; a null ChildGroups leaves Children null, not empty.
+            // A child reached through several matching roles is kept once; a null ChildGroups
+            // leaves Children null, not empty.
             Children = reportGroup.ChildGroups?.Join(context.RoleReports, g => g.Id, r => r.ReportGroupId, (g, r) => new ReportGroupRoleDTO(g, r))
                 .Where(b => roleIds.Contains(b.RoleId))
+                .GroupBy(b => b.Id).Select(g => g.First())
                 .OrderBy(a => a.Order).Select(b => new ReportGroupDTO(b, context, roleIds))
                 .ToList();
             Filters = reportGroup.ReportGroupFilters?.Where(a => a.IsActive).OrderBy(b => b.Order).Select(c => new ReportGroupFilterDTO(c)).ToList();
