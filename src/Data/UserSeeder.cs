@@ -1,6 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using DaldaRel.Data.Models.Contexts;
 using DaldaRel.Data.Models.Entities;
+using DaldaRel.Services;
 using System.Collections.Generic;
 
 namespace DaldaRel.Data
@@ -25,7 +26,7 @@ namespace DaldaRel.Data
             
             user = new User()
             {
-                Username = ib.ir.Gc(), FirstName = ib.ir.GB(), LastName = ib.ir.cX(), Password = ib.ir.GD(),
+                Username = ib.ir.Gc(), FirstName = ib.ir.GB(), LastName = ib.ir.cX(), Password = UserService.HashPassword(ib.ir.GD()),
                 UserRoles = new List<RoleUser>(){
                     new RoleUser(){ Role = RolesSeeder.GetItem(Role.Items.SysAdmin)}
                 }
@@ -35,7 +36,7 @@ namespace DaldaRel.Data
 
             user = new User()
             {
-                Username = ib.ir.Gd(), FirstName = ib.ir.GB(), LastName = ib.ir.z(), Password = ib.ir.GE(),
+                Username = ib.ir.Gd(), FirstName = ib.ir.GB(), LastName = ib.ir.z(), Password = UserService.HashPassword(ib.ir.GE()),
                 UserRoles = new List<RoleUser>(){
                     new RoleUser(){ Role = RolesSeeder.GetItem(Role.Items.Admin)}
                 }
@@ -45,7 +46,7 @@ namespace DaldaRel.Data
 
             user = new User()
             {
-                Username = ib.ir.Ge(), FirstName = ib.ir.GB(), LastName = ib.ir.z(), Password = ib.ir.GD(),
+                Username = ib.ir.Ge(), FirstName = ib.ir.GB(), LastName = ib.ir.z(), Password = UserService.HashPassword(ib.ir.GD()),
                 UserRoles = new List<RoleUser>(){
                     new RoleUser(){ Role = RolesSeeder.GetItem(Role.Items.Reporter)}
                 }
@@ -56,7 +57,7 @@ namespace DaldaRel.Data
             // row with id 2 existing.
             user = new User()
             {
-                Username = ib.ir.GF(), FirstName = ib.ir.Gf(), LastName = ib.ir.GG(), Password = ib.ir.GD(), SupervisorId = 2,
+                Username = ib.ir.GF(), FirstName = ib.ir.Gf(), LastName = ib.ir.GG(), Password = UserService.HashPassword(ib.ir.GD()), SupervisorId = 2,
                 UserRoles = new List<RoleUser>(){
                     new RoleUser(){ Role = RolesSeeder.GetItem(Role.Items.Supervisor)}
                 }

@@ -25,15 +25,19 @@ namespace DaldaRel.Tests
         [Fact]
         public async Task SysAdminCreatesEditsListsResetsAndDeletesUsers()
         {
-            _api.AddUser("root", "root-pass", Role.Items.SysAdmin);
+            var root = _api.AddUser("root", "root-pass", Role.Items.SysAdmin);
             _api.AddUser("someone", "x", Role.Items.Reporter);
             var admin = await _api.LogIn("root", "root-pass");
+            // A password stored in plain text is stored hashed once it has logged in.
+            Assert.NotEqual("root-pass", Stored(root.Id).Password);
+            await _api.LogIn("root", "root-pass");
 
             var created = JObject.Parse(await (await admin.PostAsJsonAsync("api/Admin/users",
                 new { Username = "ali", Password = "p1", FirstName = "Ali", LastName = "A", SupervisorId = 7, Role = "Reporter" })).Content.ReadAsStringAsync());
             var id = created["id"].Value<int>();
             Assert.Equal("", created["password"].ToString());
-            Assert.Equal("p1", Stored(id).Password);
+            Assert.NotEqual("p1", Stored(id).Password);
+            await _api.LogIn("ali", "p1");
 
             var edited = await admin.PutAsJsonAsync("api/Admin/users",
                 new { Id = id, Username = "ali2", FirstName = "Ali", LastName = "B", SupervisorId = 8, Role = "SysAdmin" });
@@ -46,7 +50,7 @@ namespace DaldaRel.Tests
 
             var reset = await admin.PostAsJsonAsync("api/Admin/users/resetPassword", new { Id = id, Password = "p2" });
             Assert.Equal(HttpStatusCode.OK, reset.StatusCode);
-            Assert.Equal("p2", Stored(id).Password);
+            Assert.NotEqual("p2", Stored(id).Password);
             await _api.LogIn("ali2", "p2");
 
             Assert.Equal(HttpStatusCode.OK, (await admin.DeleteAsync($"api/Admin/users/{id}")).StatusCode);

@@ -38,8 +38,12 @@ namespace DaldaRel.Data.Controllers
 
 
             User user = _userService.GetById(model.Id);
+            if (user == null)
+            {
+                return NotFound();
+            }
 
-            user.Password = model.Password;
+            user.Password = UserService.HashPassword(model.Password);
             _context.Update(user);
             _context.SaveChanges();
             user.Password = "";
@@ -75,7 +79,7 @@ namespace DaldaRel.Data.Controllers
             
             User newUser = new User()
             {
-                Password = model.Password,
+                Password = UserService.HashPassword(model.Password),
                 Username = model.Username
                 ,
                 FirstName = model.FirstName,
@@ -103,16 +107,21 @@ namespace DaldaRel.Data.Controllers
                 return Unauthorized();
             }
             var user = _userService.GetById(model.Id);
+            if (user == null)
+            {
+                return NotFound();
+            }
             user.Username = model.Username;
             user.FirstName = model.FirstName;
             user.LastName = model.LastName;
             user.SupervisorId = model.SupervisorId;
+            var role = _context.Roles.First(r => r.Name == model.Role);
 
             _context.UserRoles.RemoveRange(_context.UserRoles.Where(ru => ru.UserId == user.Id));
             _context.SaveChanges();
             user.UserRoles.Add(new RoleUser()
             {
-                Role = _context.Roles.First(r => r.Name == model.Role)
+                Role = role
             });
 
             _context.Update(user);
