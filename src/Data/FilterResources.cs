@@ -132,6 +132,7 @@ namespace DaldaRel.Data
         public const string FactorStatus = nameof(FactorStatus);
         public const string Type = nameof(Type);
         public const string IsExternal = nameof(IsExternal);
+        public const string IsSpecial = nameof(IsSpecial);
         public const string Passed = nameof(Passed);
         public const string IsCurrentCirculation = nameof(IsCurrentCirculation);
         public const string IsStock = nameof(IsStock);

@@ -72,13 +72,9 @@ namespace DaldaRel.Data
             return item1.Name == item2.Name && reportItemIsEqual;
         }
 
-        /// <summary>
-        /// Title is left out here, so a change to Title alone does not mark the row for update,
-        /// even though UpdateItem copies it.
-        /// </summary>
         protected override bool ItemIsUpdated(ReportAction item1, ReportAction item2)
         {
-            var result = item1.ActivationFieldName != item2.ActivationFieldName ||
+            var result = item1.ActivationFieldName != item2.ActivationFieldName || item1.Title != item2.Title ||
                 item1.IdFieldName != item2.IdFieldName || item1.DbObjectType != item2.DbObjectType;
             return result;
         }

@@ -132,7 +132,7 @@ namespace DaldaRel.Data
                 { Items.MinMaxBedPrice,                 B(FA.BedPrice,R.BedsPriceMinMax)},
                 { Items.MinMaxReceivedPrice,            B(FA.Price,R.ReceivesPriceMinMax)},
 
-                { Items.RadioCustomerIsSpecial,         RadioGroup(FA.Price,R.SpecialCustomer,new Dictionary<object, string>(){
+                { Items.RadioCustomerIsSpecial,         RadioGroup(FA.IsSpecial,R.SpecialCustomer,new Dictionary<object, string>(){
                                                                                                                                         { FO.All,R.AllAccounts},
                                                                                                                                         { 1,R.SpecialCustomer},
                                                                                                                                         { 0,R.NotSpecialCustomers},
@@ -255,6 +255,7 @@ namespace DaldaRel.Data
                     list.AddRange(selector.GetSeeds());
             }
 
+            List.AddRange(list);
             return List;
         }
 

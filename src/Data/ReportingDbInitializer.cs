@@ -17,7 +17,7 @@ namespace DaldaRel.Data
             logger.LogInformation("Get DbContext");
             // A fresh AdminContext is built from the registered options rather than resolved from
             // the provider.
-            AdminContext context = new AdminContext(serviceProvider.GetRequiredService<DbContextOptions<AdminContext>>());
+            using AdminContext context = new AdminContext(serviceProvider.GetRequiredService<DbContextOptions<AdminContext>>());
             Initialize(context);
         }
 

@@ -544,10 +544,10 @@ namespace DaldaRel.Migrations
                                          },
                                          comment: "گزارش");
 
-            // This table is created last because it references both group tables. Icon is its only
-            // nullable column.
+            // This table is created last because it references both group tables. Icon and
+            // SubsystemGroupId, which its group's deletion sets to NULL, are its nullable columns.
             migrationBuilder.CreateTable(name: "COM_Subsystem",
-                                         columns: m => new { Id = m.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1"), Title = m.Column<string>(maxLength: 100), Icon = m.Column<string>(nullable: true), Key = m.Column<string>(maxLength: 100), IsBasic = m.Column<bool>(), Order = m.Column<int>(), SubsystemGroupId = m.Column<int>(), ReportGroupId = m.Column<int>() },
+                                         columns: m => new { Id = m.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1"), Title = m.Column<string>(maxLength: 100), Icon = m.Column<string>(nullable: true), Key = m.Column<string>(maxLength: 100), IsBasic = m.Column<bool>(), Order = m.Column<int>(), SubsystemGroupId = m.Column<int>(nullable: true), ReportGroupId = m.Column<int>() },
                                          constraints: m =>
                                          {
                                              m.PrimaryKey("PK_COM_Subsystem", t => t.Id);

@@ -3,7 +3,6 @@ using System.Net.Http.Json;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using DaldaRel.Data;
-using DaldaRel.Data.FilterSelectorSeeders;
 using DaldaRel.Data.ReportItemSeeders;
 using DaldaRel.Data.Models.Contexts;
 using DaldaRel.Data.Models.Entities;
@@ -22,7 +21,6 @@ namespace DaldaRel.Tests
     public class SeedersFixture : ApiFixture
     {
         public Dictionary<Type, Exception> ItemSeederFailures { get; } = new();
-        public Dictionary<Type, Exception> SelectorFailures { get; } = new();
         public int PreInvoiceId = 1;
 
         public static void RunScript(AdminContext context, string file)
@@ -46,11 +44,7 @@ namespace DaldaRel.Tests
             var filterTypes = new FilterTypesSeeder(context);
             filterTypes.Seed();
             var filters = new ReportFiltersSeeder(context, filterTypes);
-            // The selector scan in filters.Seed() stops at the first selector whose given SQL
-            // SQL Server refuses (see the selector test), so the filter rows are stored as Seed
-            // would store them.
-            context.ReportFilters.AddRange(filters.FiltersSchema.Values);
-            context.SaveChanges();
+            filters.Seed();
             var headerTypes = new HeaderTypesSeeder(context);
             headerTypes.Seed();
             var headers = new ReportHeadersSeeder(context, headerTypes);
@@ -76,18 +70,6 @@ namespace DaldaRel.Tests
                 }
             }
             context.SaveChanges();
-
-            foreach (var type in SeederTypes(typeof(BaseFilterSelectorSeeder)))
-            {
-                try
-                {
-                    Activator.CreateInstance(type, context);
-                }
-                catch (TargetInvocationException e)
-                {
-                    SelectorFailures[type] = e.InnerException;
-                }
-            }
 
             var inputTypes = new ActionInputTypesSeeder(context);
             inputTypes.Seed();
@@ -143,6 +125,9 @@ namespace DaldaRel.Tests
 
             Assert.NotEmpty(rows);
             Assert.Equal(11, rows[0].Count());
+            // Visitor 1 sold 800000 with a 10000 discount and 50000 returned: 740000 net.
+            var visitors = (await Report(ReportGroupsSeeder.Items.VisitorsSale))[0]["data"];
+            Assert.Equal(740000, (int)visitors.Single(row => (string)row[0] == "علی احمدی")[9]);
         }
 
         [Fact]
@@ -171,11 +156,9 @@ namespace DaldaRel.Tests
         [Fact]
         public async Task SelectorSeedersCreateTheirFunctionsAndTheFiltersAnswer()
         {
-            // BankNames and UserNames insert one column into their two-column table (Msg 213).
-            Assert.Equal(new[] { nameof(BankNameSeeder), nameof(UserNamesSeeder) }, _api.SelectorFailures.Keys.Select(t => t.Name).OrderBy(n => n));
-            Assert.All(_api.SelectorFailures.Values, e => Assert.Equal(213, Assert.IsType<SqlException>(e).Number));
             using (var context = _api.NewContext())
-                Assert.NotEmpty(context.Database.SqlQueryRaw<string>("SELECT Name AS [Value] FROM Visitors()").ToList());
+                foreach (var function in new[] { "Visitors", "BankNames", "UserNames" })
+                    Assert.NotEmpty(context.Database.SqlQueryRaw<string>("SELECT Name AS [Value] FROM " + function + "()").ToList());
 
             var client = await _api.LogIn("reporter", "pass");
             var selectors = JObject.Parse(await client.GetStringAsync("api/ReportGroups/FilterSelectors"));

@@ -72,9 +72,10 @@ namespace DaldaRel.Tests
             foreach (var entityType in context.Model.GetEntityTypes())
                 Assert.Equal(0, context.Database.SqlQueryRaw<int>($"SELECT COUNT(*) AS [Value] FROM [{entityType.GetSchema()}].[{entityType.GetTableName()}]").Single());
 
-            // Migrate fails at HMG1 (a SET NULL foreign key on a NOT NULL column), as on SQL Server.
+            // Migrate fails in HMG1 at ReportHeader's foreign key to a ReportHeaderType table that
+            // no migration creates, as on SQL Server.
             var migrate = Assert.Single(_api.Errors, e => e.Message == ib.ir.Gh()).Exception;
-            Assert.Equal(1761, Assert.IsType<SqlException>(migrate).Number);
+            Assert.Equal(1767, Assert.IsType<SqlException>(migrate).Number);
             Assert.Empty(context.Database.GetAppliedMigrations());
             // Seeding stops at the first hidden SQL text, DropRequirements.
             var seeding = Assert.Single(_api.Errors, e => e.Message == ib.ir.GI()).Exception;
@@ -85,7 +86,7 @@ namespace DaldaRel.Tests
             var admin = await _api.LogIn("sys", "pass");
             var response = await admin.GetAsync("api/Admin/Migration");
             Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
-            Assert.Contains("SET NULL", await response.Content.ReadAsStringAsync());
+            Assert.Contains("FK_ReportHeader_ReportHeaderType", await response.Content.ReadAsStringAsync());
         }
     }
 }

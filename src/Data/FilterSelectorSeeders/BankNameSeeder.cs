@@ -15,6 +15,6 @@ namespace DaldaRel.Data.FilterSelectorSeeders
         /// DISTINCT leaves one entry per bank name, however many cheques mention it.
         /// </summary>
         protected override string GetDeclareFunctionQuery() =>
-            @"SELECT DISTINCT BankName AS Name FROM Cheque";
+            @"SELECT DISTINCT BankName AS ID, BankName AS Name FROM Cheque";
     }
 }

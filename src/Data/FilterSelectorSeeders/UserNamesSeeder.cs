@@ -16,6 +16,6 @@ namespace DaldaRel.Data.FilterSelectorSeeders
         /// it.
         /// </summary>
         protected override string GetDeclareFunctionQuery() =>
-            @"SELECT DISTINCT UserName AS Name FROM Customer";
+            @"SELECT DISTINCT UserName AS ID, UserName AS Name FROM Customer";
     }
 }

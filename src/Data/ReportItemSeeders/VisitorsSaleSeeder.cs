@@ -24,10 +24,10 @@ namespace DaldaRel.Data.ReportItemSeeders
         /// </summary>
         protected override string GetViewQuery() =>
             @"SELECT cast (vs.visitorcode as nvarchar(50)) as ID, vs.visitorName, vs.saleprice, vs.grossdiscount, vs.finalgrossprice, 
-                       vs.returnprice, vs.finalreturnreprice, vs.returndiscount, vs.saleprice - (vs.GrossDiscount + ISNULL(vr.returnprice ,0)) as netprice, netdiscount,
-                       vs.GrossDiscount + ISNULL(vr.returnprice ,0) - vs.ReturnDiscount as finalnetprice,
-                       vs.factorscount, vs.netfactorscount, vs.returnfactorscount, vs.saleunits, vs.saleitems, vs.returnunits, vs.returnitems, vs.netunits, vs.netitems,
-                       vs.saleweight, vs.returnweight, vs.netweight, s.netpersant, vs.prosales, vs.plsales, vs.cusales
+                       vs.returnprice, vs.finalreturnreprice as FinalReturnPrice, vs.returndiscount, vs.saleprice - (vs.GrossDiscount + ISNULL(vr.returnprice ,0)) as netprice, netdiscount,
+                       vs.saleprice - (vs.GrossDiscount + ISNULL(vr.returnprice ,0) - vs.ReturnDiscount) as finalnetprice,
+                       vs.factorscount as SaleFactorsNumber, vs.netfactorscount as NetSaleFactorsNumber, vs.returnfactorscount as ReturnSaleFactorsNumber, vs.saleunits as SaleUnitsNumber, vs.saleitems as SaleItemsNumber, vs.returnunits as ReturnUnitsNumber, vs.returnitems as ReturnItemsNumber, vs.netunits as NetUnitsNumber, vs.netitems as NetItemsNumber,
+                       vs.saleweight, vs.returnweight, vs.netweight, s.netpersant as NetPorsant, vs.prosales as ProductsNumber, vs.plsales as ProductGroupsNumber, vs.cusales as CustomersNumber
                 FROM vwVisitorSale vs
 		                 Left outer join vwVisitorReturn vr on vr.visitorcode = vs.visitorcode
 		                 left outer join 
