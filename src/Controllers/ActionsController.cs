@@ -15,7 +15,7 @@ namespace DaldaRel.Controllers
 {
     [Route("api/[controller]")]
     [ApiController]
-    public class ActionsController : Microsoft.AspNetCore.Mvc.ControllerBase
+    public class ActionsController : ControllerBase
     {
         private readonly AdminContext _context;
         private readonly IUserService _userService;
@@ -44,7 +44,7 @@ namespace DaldaRel.Controllers
                 return NotFound();
             }
             
-            return new MessageDTO(ActionsRepository.Execute(action, id, inputs, _userService.GetByContext(HttpContext), _context));;
+            return new MessageDTO(ActionsRepository.Execute(action, id, inputs, _userService.GetByContext(HttpContext), _context));
         }
 
         private bool ActionExists(int id)

@@ -46,7 +46,7 @@ namespace DaldaRel.Controllers
         {
             var changeLog = _context.ChangeLogs.OrderBy(m => m.Id).LastOrDefault();
             var roleIds = _userService.GetByContext(HttpContext).UserRoles.Select(m => m.RoleId);
-            var reportGroups = await System.Threading.Tasks.Task.Run(() => _context.ReportGroups
+            var reportGroups = await Task.Run(() => _context.ReportGroups
                 .Where(m => m.ReportGroupId == null && m.IsActive)
                 .Include(m => m.ReportGroupFilters)
                 .ThenInclude(m => m.ReportFilter)
@@ -144,7 +144,7 @@ namespace DaldaRel.Controllers
         public static ReportFilterSelectorDTO FetchReportFilterSelector(AdminContext _context, string selectorName,
             int supervisorId)
         {
-            var sqlSp = string.Format($@"EXEC {selectorName} {supervisorId}");
+            var sqlSp = $"EXEC {selectorName} {supervisorId}";
 
             ReportFilterSelectorDTO reportFilterSelector = new ReportFilterSelectorDTO();
             if (string.IsNullOrEmpty(selectorName) || !Regex.IsMatch(selectorName, @"^[\w\.\[\]]+$"))

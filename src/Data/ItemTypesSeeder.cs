@@ -175,9 +175,9 @@ namespace DaldaRel.Data
         /// Builds a probe from the schema and looks it up through the base GetItem. A key missing
         /// from ItemTypesSchema throws KeyNotFoundException before any lookup takes place.
         /// </summary>
-        public ReportItemType GetItem(Items headerName)
+        public ReportItemType GetItem(Items type)
         {
-            var itemType = ItemTypesSchema[headerName];
+            var itemType = ItemTypesSchema[type];
             return GetItem(
                 new ReportItemType
                 {

@@ -74,9 +74,8 @@ namespace DaldaRel.Data
 
         protected override bool ItemIsUpdated(ReportAction item1, ReportAction item2)
         {
-            var result = item1.ActivationFieldName != item2.ActivationFieldName || item1.Title != item2.Title ||
+            return item1.ActivationFieldName != item2.ActivationFieldName || item1.Title != item2.Title ||
                 item1.IdFieldName != item2.IdFieldName || item1.DbObjectType != item2.DbObjectType;
-            return result;
         }
 
         public override ReportAction UpdateItem(ReportAction dbItem, ReportAction changedItem)
@@ -92,11 +91,11 @@ namespace DaldaRel.Data
         /// Matches on Name only. The report item part of ItemIsEqual needs values on the probe, so
         /// this relies on how the base GetItem compares.
         /// </summary>
-        public ReportAction GetItem(Items headerName)
+        public ReportAction GetItem(Items action)
         {
             return GetItem(new ReportAction
             {
-                Name = headerName.ToString()
+                Name = action.ToString()
             });
         }
     }

@@ -230,7 +230,7 @@ namespace DaldaRel.Data
             // Select mutates the shared schema objects, so GetItem later sees the same Order
             // values. Calling GetSeeds again renumbers from 1 because the counter is local. ToList
             // forces the lazy Select to run exactly once.
-            var List = FiltersSchema.Values.Select(x => { x.Order = ++order; return x; }).ToList();
+            var seeds = FiltersSchema.Values.Select(x => { x.Order = ++order; return x; }).ToList();
 
 
             // Reflection picks up every type in the selector namespace except the base selector
@@ -241,7 +241,7 @@ namespace DaldaRel.Data
                 && c.FullName != R.BaseFilterSelectorSeeder
                 ).ToList();
 
-            var list = new List<ReportFilter>();
+            var selectorSeeds = new List<ReportFilter>();
             foreach (var type in types)
             {
                 // Each type found must derive from BaseFilterSelectorSeeder and have a public
@@ -252,11 +252,11 @@ namespace DaldaRel.Data
                 // IsEnable lets a selector opt out. A disabled selector is still instantiated, but
                 // none of its seeds are collected.
                 if (selector != null && selector.IsEnable())
-                    list.AddRange(selector.GetSeeds());
+                    selectorSeeds.AddRange(selector.GetSeeds());
             }
 
-            List.AddRange(list);
-            return List;
+            seeds.AddRange(selectorSeeds);
+            return seeds;
         }
 
         /// <summary>
@@ -300,9 +300,9 @@ namespace DaldaRel.Data
         /// Looks the filter up in the schema by enum key. A member of Items with no schema entry
         /// throws KeyNotFoundException here.
         /// </summary>
-        public ReportFilter GetItem(Items headerName)
+        public ReportFilter GetItem(Items filter)
         {
-            var item = FiltersSchema[headerName];
+            var item = FiltersSchema[filter];
             return GetItem(item);
         }
 

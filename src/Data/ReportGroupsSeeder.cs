@@ -195,10 +195,10 @@ namespace DaldaRel.Data
             return dbItem;
         }
 
-        public ReportGroup GetItem(Items headerName)
+        public ReportGroup GetItem(Items group)
         {
             // A probe with only Name is enough, because ItemIsEqual compares names only.
-            return GetItem(new ReportGroup { Name = headerName.ToString() });
+            return GetItem(new ReportGroup { Name = group.ToString() });
         }
 
         /// <summary>

@@ -30,20 +30,20 @@ namespace DaldaRel.Data
             // Every type in that namespace is taken as a seeder, except the three excluded full
             // names. Any new type there must derive from BaseReportItemSeeder and have this
             // five-argument constructor, or the cast or CreateInstance throws.
-            var inherits = Assembly.GetExecutingAssembly().GetTypes().Where(t => t.Namespace == ib.ir.Hx() && t.FullName != null && t.FullName != ib.ir.HY() 
+            var seederTypes = Assembly.GetExecutingAssembly().GetTypes().Where(t => t.Namespace == ib.ir.Hx() && t.FullName != null && t.FullName != ib.ir.HY() 
                                             && t.FullName != ib.ir.Hy() && t.FullName != ib.ir.HZ()).ToList();
-            List<ReportItem> list = new List<ReportItem>();
-            foreach (var item in inherits)
+            List<ReportItem> seeds = new List<ReportItem>();
+            foreach (var seederType in seederTypes)
             {
-                BaseReportItemSeeder o = (BaseReportItemSeeder)Activator.CreateInstance(item.UnderlyingSystemType, Context, ReportGroupsSeeder, ItemTypesSeeder,
+                BaseReportItemSeeder seeder = (BaseReportItemSeeder)Activator.CreateInstance(seederType.UnderlyingSystemType, Context, ReportGroupsSeeder, ItemTypesSeeder,
                     ChartStylesSeeder, ReportHeadersSeeder);
                 // A disabled seeder adds nothing. Item order follows GetTypes, which promises no
                 // order.
-                if (o != null && o.IsEnable())
-                    list.AddRange(o.GetSeeds());
+                if (seeder != null && seeder.IsEnable())
+                    seeds.AddRange(seeder.GetSeeds());
             }
 
-            return list;
+            return seeds;
         }
 
         /// <summary>

@@ -85,10 +85,10 @@ namespace DaldaRel.Data
             ActionInputTypesSeeder actionInputTypesSeeder = new ActionInputTypesSeeder(context);
             actionInputTypesSeeder.Seed();
             //Create Seeder for ActionInputs
-            ActionInputsSeeder actionInputs = new ActionInputsSeeder(context, actionInputTypesSeeder);
-            actionInputs.Seed();
+            ActionInputsSeeder actionInputsSeeder = new ActionInputsSeeder(context, actionInputTypesSeeder);
+            actionInputsSeeder.Seed();
             //Create Seeder for ReportActions
-            ReportActionsSeeder reportActionsSeeder = new ReportActionsSeeder(context, reportItemsSeeder, reportGroupsSeeder, actionInputs);
+            ReportActionsSeeder reportActionsSeeder = new ReportActionsSeeder(context, reportItemsSeeder, reportGroupsSeeder, actionInputsSeeder);
             reportActionsSeeder.Seed();
         }
 
@@ -112,36 +112,31 @@ namespace DaldaRel.Data
         /// </summary>
         public static void ClearAll(AdminContext context)
         {
-            string sql = ib.ir.fu();
-            context.Database.ExecuteSqlRaw(sql);
+            context.Database.ExecuteSqlRaw(ib.ir.fu());
         }
         public static void ClearReports(AdminContext context)
         {
-            string sql = ib.ir.fV();
-            context.Database.ExecuteSqlRaw(sql);
+            context.Database.ExecuteSqlRaw(ib.ir.fV());
         }
         public static void ClearRoles(AdminContext context)
         {
-            string sql = ib.ir.fv();
-            context.Database.ExecuteSqlRaw(sql);
+            context.Database.ExecuteSqlRaw(ib.ir.fv());
         }
         public static void ClearUsers(AdminContext context)
         {
-            string sql = ib.ir.fW();
-            context.Database.ExecuteSqlRaw(sql);
+            context.Database.ExecuteSqlRaw(ib.ir.fW());
         }
 
         public static void CreateRequirements(AdminContext context)
         {
-            // Array.Empty selects the overload taking no SQL parameters.
-            context.Database.ExecuteSqlRaw(GetCreateFunctionSql(), Array.Empty<object>());
-            context.Database.ExecuteSqlRaw(GetViewSql(), Array.Empty<object>());
+            context.Database.ExecuteSqlRaw(GetCreateFunctionSql());
+            context.Database.ExecuteSqlRaw(GetViewSql());
         }
         public static void DropRequirements(AdminContext context)
         {
-            context.Database.ExecuteSqlRaw(GetDropFunctionSql(ib.ir.fw()), Array.Empty<object>());
-            context.Database.ExecuteSqlRaw(GetDropFunctionSql(ib.ir.fX()), Array.Empty<object>());
-            context.Database.ExecuteSqlRaw(GetDropFunctionSql(ib.ir.fx()), Array.Empty<object>());
+            context.Database.ExecuteSqlRaw(GetDropFunctionSql(ib.ir.fw()));
+            context.Database.ExecuteSqlRaw(GetDropFunctionSql(ib.ir.fX()));
+            context.Database.ExecuteSqlRaw(GetDropFunctionSql(ib.ir.fx()));
         }
 
         /// <summary>

@@ -72,10 +72,10 @@ namespace DaldaRel.Data.ActionSeeders
         /// </summary>
         public ReportAction MakeAction(ReportGroupsSeeder.Items group, string name, string title, string idFieldName = null, string activationFieldName = null, int dbObjectType = 0, int neededIdFlag = 0, params ActionInputsSeeder.Items[] inputs)
         {
-            var _inputs = new List<ActionInput>();
+            var actionInputs = new List<ActionInput>();
             foreach (var input in inputs)
             {
-                _inputs.Add(this.ActionInputsSeeder.GetItem(input));
+                actionInputs.Add(this.ActionInputsSeeder.GetItem(input));
             }
             return new ReportAction
             {
@@ -87,7 +87,7 @@ namespace DaldaRel.Data.ActionSeeders
                 DbObjectType = dbObjectType,
                 IdFieldName = idFieldName,
                 ReportItem = this.ReportItemsSeeder.GetItem(new ReportItem { Name = group.ToString() }),
-                ActionInputs = _inputs
+                ActionInputs = actionInputs
             };
         }
     }

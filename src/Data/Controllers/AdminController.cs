@@ -15,11 +15,10 @@ namespace DaldaRel.Data.Controllers
 {
     [Route("api/[controller]")]
     [ApiController]
-    public class AdminController : Microsoft.AspNetCore.Mvc.ControllerBase
+    public class AdminController : ControllerBase
     {
         private readonly AdminContext _context;
         private readonly IUserService _userService;
-        private User _user;
 
         public AdminController(AdminContext context, IUserService userService)
         {
@@ -80,8 +79,7 @@ namespace DaldaRel.Data.Controllers
             User newUser = new User()
             {
                 Password = UserService.HashPassword(model.Password),
-                Username = model.Username
-                ,
+                Username = model.Username,
                 FirstName = model.FirstName,
                 LastName = model.LastName,
                 SupervisorId = model.SupervisorId,
@@ -177,31 +175,31 @@ namespace DaldaRel.Data.Controllers
             
             switch (command)
             {
-                case ("ClearAll"):
+                case "ClearAll":
                     ReportingDbInitializer.ClearAll(_context);
                     return Ok();
-                case ("ClearUsers"):
+                case "ClearUsers":
                     ReportingDbInitializer.ClearUsers(_context);
                     return Ok();
-                case ("ClearRoles"):
+                case "ClearRoles":
                     ReportingDbInitializer.ClearRoles(_context);
                     return Ok();
-                case ("ClearReports"):
+                case "ClearReports":
                     ReportingDbInitializer.ClearReports(_context);
                     return Ok();
-                case ("CreateRequirements"):
+                case "CreateRequirements":
                     ReportingDbInitializer.CreateRequirements(_context);
                     return Ok();
-                case ("DropRequirements"):
+                case "DropRequirements":
                     ReportingDbInitializer.DropRequirements(_context);
                     return Ok();
-                case ("Initialize"):
+                case "Initialize":
                     ReportingDbInitializer.Initialize(_context);
                     return Ok();
-                case ("ResetAll"):
+                case "ResetAll":
                     ReportingDbInitializer.ResetAll(_context);
                     return Ok();
-                case ("ResetReports"):
+                case "ResetReports":
                     ReportingDbInitializer.ResetReports(_context);
                     return Ok();
             }

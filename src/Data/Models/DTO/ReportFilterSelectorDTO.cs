@@ -30,7 +30,7 @@ namespace DaldaRel.Data.Models.DTO
             Keys.Add(dbDataReader.GetValue(0));
             Values.Add((string)dbDataReader.GetValue(1));
             Lines.Add((string)dbDataReader.GetValue(2));
-            FKs.Add((int)dbDataReader.GetInt32(3));
+            FKs.Add(dbDataReader.GetInt32(3));
         }
     }
 }
