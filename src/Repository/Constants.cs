@@ -7,9 +7,9 @@ namespace DaldaRel.Repository
     {
         public static string EMPTY() => "";
         public static string SELECT_ALL() => "SELECT * FROM ";
-        public static string STAR() => "SELECT ";
+        public static string SELECT() => "SELECT ";
         public static string COMMA() => ",";
-        public static string SPACE() => " FROM ";
+        public static string FROM() => " FROM ";
         public static string AT() => "@";
         public static string ONE() => "1";
 
@@ -37,12 +37,12 @@ namespace DaldaRel.Repository
         public static string MAX_STRING() => "9999/99/99";
 
         // A function's argument list; an all-integer IN list goes in as one text argument, N'1,2,3'.
-        public static string IN_OP_CONTROLLER() => "(";
+        public static string PARENTHESIS_OPEN() => "(";
         public static string COMMA_WHITESPACE() => ", ";
         public static string PARENTHESIS_CLOSE() => ")";
-        public static string IN_OP_CONTROLLER_1() => "N'";
-        public static string IN_OP_CONTROLLER_2() => "'";
-        public static string IN_OP_CONTROLLER_5() => "NULL";
+        public static string IN_LIST_OPEN() => "N'";
+        public static string IN_LIST_CLOSE() => "'";
+        public static string NULL_ARGUMENT() => "NULL";
 
         // Columns of chart result sets.
         public static string CHART_SET_ID() => "SetId";

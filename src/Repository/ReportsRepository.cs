@@ -52,7 +52,7 @@ namespace DaldaRel.Repository
                         if (headers == null || headers.Count() == 0)
                             query += Constants.SELECT_ALL();
                         else
-                            query += Constants.STAR() + string.Join(Constants.COMMA(), headers) + Constants.SPACE();
+                            query += Constants.SELECT() + string.Join(Constants.COMMA(), headers) + Constants.FROM();
                         query += reportItem.DbObjectName;
 
                         var parameters = makeReportFilteringQuery(reportQueryFilters, ref query);
@@ -127,7 +127,7 @@ namespace DaldaRel.Repository
                         if (headers == null || headers.Count() == 0)
                             query += Constants.SELECT_ALL();
                         else
-                            query += Constants.STAR() + string.Join(Constants.COMMA(), headers) + Constants.SPACE();
+                            query += Constants.SELECT() + string.Join(Constants.COMMA(), headers) + Constants.FROM();
                         query += reportItem.DbObjectName;
 
                         var parameters = makeReportFilteringQuery(reportItem, reportQueryFilters, ref query, supervisorId);
@@ -173,7 +173,7 @@ namespace DaldaRel.Repository
                     if (headers == null || headers.Count() == 0)
                         partsQuery += Constants.SELECT_ALL();
                     else
-                        partsQuery += Constants.STAR() + string.Join(Constants.COMMA(), headers) + Constants.SPACE();
+                        partsQuery += Constants.SELECT() + string.Join(Constants.COMMA(), headers) + Constants.FROM();
                     partsQuery += reportItem.PartsDbObjectName;
 
                     var parameters = new List<SqlParameter>();
@@ -248,36 +248,36 @@ namespace DaldaRel.Repository
                     if (!isRegularIdentifier(reportQueryFilter.Key))
                         throw new ArgumentException("Invalid filter key: " + reportQueryFilter.Key);
 
-                    SqlParameter p1_1 = new SqlParameter();
-                    p1_1.ParameterName = Constants.AT() + reportQueryFilter.Key;
-                    p1_1.Direction = ParameterDirection.Input;
+                    SqlParameter parameter = new SqlParameter();
+                    parameter.ParameterName = Constants.AT() + reportQueryFilter.Key;
+                    parameter.Direction = ParameterDirection.Input;
                     switch (reportQueryFilter.Operator)
                     {
                         case ReportQueryFilter.QueryOperator.EQ:
                             queryConditions.Add(reportQueryFilter.Key + Constants.EQ_OP() + reportQueryFilter.Key);
-                            p1_1.Value = reportQueryFilter.Value;
+                            parameter.Value = reportQueryFilter.Value;
                             break;
                         case ReportQueryFilter.QueryOperator.GT:
                             queryConditions.Add(reportQueryFilter.Key + Constants.GT_OP() + reportQueryFilter.Key);
-                            p1_1.Value = reportQueryFilter.Value;
+                            parameter.Value = reportQueryFilter.Value;
                             break;
                         case ReportQueryFilter.QueryOperator.GTE:
                             queryConditions.Add(reportQueryFilter.Key + Constants.GTE_OP() + reportQueryFilter.Key);
-                            p1_1.Value = reportQueryFilter.Value;
+                            parameter.Value = reportQueryFilter.Value;
                             break;
                         case ReportQueryFilter.QueryOperator.LT:
                             queryConditions.Add(reportQueryFilter.Key + Constants.LT_OP() + reportQueryFilter.Key);
-                            p1_1.Value = reportQueryFilter.Value;
+                            parameter.Value = reportQueryFilter.Value;
                             break;
                         case ReportQueryFilter.QueryOperator.LTE:
                             queryConditions.Add(reportQueryFilter.Key + Constants.LTE_OP() + reportQueryFilter.Key);
-                            p1_1.Value = reportQueryFilter.Value;
+                            parameter.Value = reportQueryFilter.Value;
                             break;
                         case ReportQueryFilter.QueryOperator.LIKE:
                             queryConditions.Add(reportQueryFilter.Key + " LIKE " + Constants.AT() + reportQueryFilter.Key);
                             // The value is bound with a trailing %, so LIKE matches values that
                             // start with the given text. For example, "abc" matches "abcd".
-                            p1_1.Value = reportQueryFilter.Value?.ToString() + "%";
+                            parameter.Value = reportQueryFilter.Value?.ToString() + "%";
                             break;
                         case ReportQueryFilter.QueryOperator.BTW:
                             // A BETWEEN filter with fewer than two bounds is skipped completely,
@@ -288,28 +288,28 @@ namespace DaldaRel.Repository
                             // A BETWEEN uses two parameters: the key for the lower bound and the
                             // key plus the ONE suffix for the upper bound.
                             queryConditions.Add(reportQueryFilter.Key + Constants.BTW_OP() + reportQueryFilter.Key + Constants.BTW_AND() + reportQueryFilter.Key + Constants.ONE());
-                            p1_1.Value = ((JValue)((JArray)reportQueryFilter.Value)[0]).Value;
+                            parameter.Value = ((JValue)((JArray)reportQueryFilter.Value)[0]).Value;
                             // A missing lower bound is replaced by an open value. The type is
                             // taken from the other bound: the empty string if that bound is text,
                             // otherwise 0. Negative numbers are therefore not covered when the
                             // lower bound is absent.
-                            if (p1_1.Value == null)
+                            if (parameter.Value == null)
                                 if (((JValue)((JArray)reportQueryFilter.Value)[1]).Value is string)
-                                    p1_1.Value = Constants.EMPTY();
+                                    parameter.Value = Constants.EMPTY();
                                 else
-                                    p1_1.Value = 0;
-                            parameters.Add(p1_1);
-                            p1_1 = new SqlParameter();
-                            p1_1.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
-                            p1_1.Direction = ParameterDirection.Input;
-                            p1_1.Value = ((JValue)((JArray)reportQueryFilter.Value)[1]).Value;
+                                    parameter.Value = 0;
+                            parameters.Add(parameter);
+                            parameter = new SqlParameter();
+                            parameter.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
+                            parameter.Direction = ParameterDirection.Input;
+                            parameter.Value = ((JValue)((JArray)reportQueryFilter.Value)[1]).Value;
                             // A missing upper bound becomes MAX_STRING or int.MaxValue, so the
                             // range is open at the top.
-                            if (p1_1.Value == null)
+                            if (parameter.Value == null)
                                 if (((JValue)((JArray)reportQueryFilter.Value)[0]).Value is string)
-                                    p1_1.Value = Constants.MAX_STRING();
+                                    parameter.Value = Constants.MAX_STRING();
                                 else
-                                    p1_1.Value = int.MaxValue;
+                                    parameter.Value = int.MaxValue;
                             break;
                         case ReportQueryFilter.QueryOperator.IN:
                             var array = (JArray)reportQueryFilter.Value;
@@ -341,7 +341,7 @@ namespace DaldaRel.Repository
                         default:
                             continue;
                     }
-                    parameters.Add(p1_1);
+                    parameters.Add(parameter);
                 }
                 // WHERE is appended only when at least one condition was produced. The supervisor
                 // step in Make adds WHERE itself when the query has none.
@@ -399,9 +399,9 @@ namespace DaldaRel.Repository
                 List<string> queryConditions = new List<string>();
                 foreach (ReportQueryFilter reportQueryFilter in reportFilters)
                 {
-                    SqlParameter p1_1 = new SqlParameter();
-                    p1_1.ParameterName = Constants.AT() + reportQueryFilter.Key;
-                    p1_1.Direction = ParameterDirection.Input;
+                    SqlParameter parameter = new SqlParameter();
+                    parameter.ParameterName = Constants.AT() + reportQueryFilter.Key;
+                    parameter.Direction = ParameterDirection.Input;
                     switch (reportQueryFilter.Operator)
                     {
                         case ReportQueryFilter.QueryOperator.EQ:
@@ -414,9 +414,9 @@ namespace DaldaRel.Repository
                             // DBNull so the function receives SQL NULL.
                             queryConditions.Add(Constants.AT() + reportQueryFilter.Key);
                             if (reportQueryFilter.Value == null)
-                                p1_1.Value = DBNull.Value;
+                                parameter.Value = DBNull.Value;
                             else
-                                p1_1.Value = reportQueryFilter.Value;
+                                parameter.Value = reportQueryFilter.Value;
                             break;
                         case ReportQueryFilter.QueryOperator.BTW:
                             var varr = (JArray)reportQueryFilter.Value;
@@ -427,64 +427,64 @@ namespace DaldaRel.Repository
 
                             if (varr == null || varr.Count < 1)
                             {
-                                p1_1.Value = DBNull.Value;
-                                parameters.Add(p1_1);
-                                p1_1 = new SqlParameter();
-                                p1_1.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
-                                p1_1.Direction = ParameterDirection.Input;
-                                p1_1.Value = DBNull.Value;
+                                parameter.Value = DBNull.Value;
+                                parameters.Add(parameter);
+                                parameter = new SqlParameter();
+                                parameter.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
+                                parameter.Direction = ParameterDirection.Input;
+                                parameter.Value = DBNull.Value;
                             }
                             else if (varr.Count == 1)
                             {
-                                p1_1.Value = ((JValue)varr[0]).Value;
-                                parameters.Add(p1_1);
-                                p1_1 = new SqlParameter();
-                                p1_1.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
-                                p1_1.Direction = ParameterDirection.Input;
-                                if (p1_1.Value == null)
+                                parameter.Value = ((JValue)varr[0]).Value;
+                                parameters.Add(parameter);
+                                parameter = new SqlParameter();
+                                parameter.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
+                                parameter.Direction = ParameterDirection.Input;
+                                if (parameter.Value == null)
                                     if (((JValue)varr[0]).Value is string)
-                                        p1_1.Value = Constants.MAX_STRING();
+                                        parameter.Value = Constants.MAX_STRING();
                                     else
-                                        p1_1.Value = int.MaxValue;
+                                        parameter.Value = int.MaxValue;
                             }
                             else
                             {
-                                p1_1.Value = ((JValue)varr[0]).Value;
+                                parameter.Value = ((JValue)varr[0]).Value;
                                 // With a missing lower bound, the type is taken from the upper
                                 // bound: DBNull for text, 0 otherwise. The upper bound falls back
                                 // to MAX_STRING or int.MaxValue.
-                                if (p1_1.Value == null)
+                                if (parameter.Value == null)
                                     if (((JValue)varr[1]).Value is string) // Assumption: Both array members have same type
-                                        p1_1.Value = DBNull.Value;
+                                        parameter.Value = DBNull.Value;
                                     else
-                                        p1_1.Value = 0;
-                                parameters.Add(p1_1);
-                                p1_1 = new SqlParameter();
-                                p1_1.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
-                                p1_1.Direction = ParameterDirection.Input;
-                                p1_1.Value = ((JValue)varr[1]).Value;
-                                if (p1_1.Value == null)
+                                        parameter.Value = 0;
+                                parameters.Add(parameter);
+                                parameter = new SqlParameter();
+                                parameter.ParameterName = Constants.AT() + reportQueryFilter.Key + Constants.ONE();
+                                parameter.Direction = ParameterDirection.Input;
+                                parameter.Value = ((JValue)varr[1]).Value;
+                                if (parameter.Value == null)
                                     if (((JValue)varr[0]).Value is string)
-                                        p1_1.Value = Constants.MAX_STRING();
+                                        parameter.Value = Constants.MAX_STRING();
                                     else
-                                        p1_1.Value = int.MaxValue;
+                                        parameter.Value = int.MaxValue;
                             }
                             break;
                         case ReportQueryFilter.QueryOperator.IN:
                             var array = (JArray)reportQueryFilter.Value;
                             if (array != null && array.Any())
                             {
-                                // An all-integer IN list is written inline between the controller
-                                // fragments, so no parameter is added for it.
+                                // An all-integer IN list is written inline as one text argument, so
+                                // no parameter is added for it.
                                 if (array.All(c => c.Type == JTokenType.Integer))
-                                    queryConditions.Add(Constants.IN_OP_CONTROLLER_1() + string.Join(Constants.IN_SEPARATOR(), array) + Constants.IN_OP_CONTROLLER_2());
+                                    queryConditions.Add(Constants.IN_LIST_OPEN() + string.Join(Constants.IN_SEPARATOR(), array) + Constants.IN_LIST_CLOSE());
                                 else
                                 {
                                     // A non-integer IN list is passed as one comma-joined string
                                     // parameter. The break skips the continue below so that this
                                     // parameter is added.
                                     queryConditions.Add(Constants.AT() + reportQueryFilter.Key);
-                                    p1_1.Value = string.Join(Constants.COMMA(), array);
+                                    parameter.Value = string.Join(Constants.COMMA(), array);
                                     break;
                                 }
                             }
@@ -492,13 +492,13 @@ namespace DaldaRel.Repository
                             {
                                 // An empty or absent IN list still adds a fixed fragment, which
                                 // keeps the argument position filled.
-                                queryConditions.Add(Constants.IN_OP_CONTROLLER_5());
+                                queryConditions.Add(Constants.NULL_ARGUMENT());
                             }
                             continue;
                         default:
                             continue;
                     }
-                    parameters.Add(p1_1);
+                    parameters.Add(parameter);
                 }
 
                 // The supervisor argument always goes last, after all group filters.
@@ -512,10 +512,10 @@ namespace DaldaRel.Repository
                     queryConditions.Add(Constants.SUPERVOSIRY_PARAM());
                 }
 
-                // The arguments are joined with commas inside the controller prefix and a closing
-                // parenthesis, forming a call on the function named in the query.
+                // The arguments are joined with commas inside parentheses, forming a call on the
+                // function named in the query.
                 if (queryConditions.Any())
-                    query += Constants.IN_OP_CONTROLLER() + string.Join(Constants.COMMA_WHITESPACE(), queryConditions) + Constants.PARENTHESIS_CLOSE();
+                    query += Constants.PARENTHESIS_OPEN() + string.Join(Constants.COMMA_WHITESPACE(), queryConditions) + Constants.PARENTHESIS_CLOSE();
             }
 
             return parameters;
