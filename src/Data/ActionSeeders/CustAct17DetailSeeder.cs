@@ -25,8 +25,8 @@ namespace DaldaRel.Data.ActionSeeders
 
         protected override ReportAction GetReportItem()
         {
-// Target group is CustActReturnDetail, the same one the 21 and 27 seeders open.
-return this.MakeViewAction(ReportGroupsSeeder.Items.CustomerActivity, "جزئیات عملکرد مشتری در حوزه آبان‌17", ReportHeadersSeeder.Items.CustActNumber, ReportHeadersSeeder.Items.CustActIs17, ReportGroupsSeeder.Items.CustActReturnDetail.ToString());
+            // Target group is CustActReturnDetail, the same one the 21 and 27 seeders open.
+            return this.MakeViewAction(ReportGroupsSeeder.Items.CustomerActivity, "جزئیات عملکرد مشتری در حوزه آبان‌17", ReportHeadersSeeder.Items.CustActNumber, ReportHeadersSeeder.Items.CustActIs17, ReportGroupsSeeder.Items.CustActReturnDetail.ToString());
         }
     }
 

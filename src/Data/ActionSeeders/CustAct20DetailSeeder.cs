@@ -25,9 +25,9 @@ namespace DaldaRel.Data.ActionSeeders
 
         protected override ReportAction GetReportItem()
         {
-// Unlike the 17, 21 and 27 seeders, this target is CustActSellDetail rather than the return detail
-// group.
-return this.MakeViewAction(ReportGroupsSeeder.Items.CustomerActivity, "جزئیات عملکرد مشتری در حوزه فروش ترجیحی", ReportHeadersSeeder.Items.CustActNumber, ReportHeadersSeeder.Items.CustActIs20, ReportGroupsSeeder.Items.CustActSellDetail.ToString());
+            // Unlike the 17, 21 and 27 seeders, this target is CustActSellDetail rather than the return detail
+            // group.
+            return this.MakeViewAction(ReportGroupsSeeder.Items.CustomerActivity, "جزئیات عملکرد مشتری در حوزه فروش ترجیحی", ReportHeadersSeeder.Items.CustActNumber, ReportHeadersSeeder.Items.CustActIs20, ReportGroupsSeeder.Items.CustActSellDetail.ToString());
         }
     }
 

@@ -25,8 +25,8 @@ namespace DaldaRel.Data.ActionSeeders
 
         protected override ReportAction GetReportItem()
         {
-// Keyed by CustActNumber and enabled only where CustActIs21 is set on the row.
-return this.MakeViewAction(ReportGroupsSeeder.Items.CustomerActivity, "جزئیات عملکرد مشتری در حوزه بازگشت از فروش", ReportHeadersSeeder.Items.CustActNumber, ReportHeadersSeeder.Items.CustActIs21, ReportGroupsSeeder.Items.CustActReturnDetail.ToString());
+            // Keyed by CustActNumber and enabled only where CustActIs21 is set on the row.
+            return this.MakeViewAction(ReportGroupsSeeder.Items.CustomerActivity, "جزئیات عملکرد مشتری در حوزه بازگشت از فروش", ReportHeadersSeeder.Items.CustActNumber, ReportHeadersSeeder.Items.CustActIs21, ReportGroupsSeeder.Items.CustActReturnDetail.ToString());
         }
     }
 

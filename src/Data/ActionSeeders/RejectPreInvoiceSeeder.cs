@@ -25,9 +25,9 @@ namespace DaldaRel.Data.ActionSeeders
 
         protected override ReportAction GetReportItem()
         {
-// Enabled only where PreInvoiceCanReject is set, keyed by PreInvoiceId, and requires the portal id
-// flag.
-return this.MakeAction(ReportGroupsSeeder.Items.PreInvoiceList, "ردیف پیش فاکتور", ReportHeadersSeeder.Items.PreInvoiceId, ReportHeadersSeeder.Items.PreInvoiceCanReject, ReportAction.NeedPortalIdFlag);
+            // Enabled only where PreInvoiceCanReject is set, keyed by PreInvoiceId, and requires the portal id
+            // flag.
+            return this.MakeAction(ReportGroupsSeeder.Items.PreInvoiceList, "ردیف پیش فاکتور", ReportHeadersSeeder.Items.PreInvoiceId, ReportHeadersSeeder.Items.PreInvoiceCanReject, ReportAction.NeedPortalIdFlag);
         }
     }
 
