@@ -20,21 +20,21 @@ namespace DaldaRel.Migrations
         #region Protected Methods
 
         /// <summary>
-        /// Order matters: the schema must exist before any table in it, and each index must come
-        /// after the table it covers. No foreign key constraints are created here, so tables can be
-        /// created in any order among themselves. Rows may name ids that do not exist in the
-        /// related table.
+        /// Order matters: the schema must exist before any table in it, each index must come after
+        /// the table it covers, and each table with a foreign key after the table it references.
+        /// The "admin" tables have no foreign keys, so their rows may name ids that do not exist in
+        /// the related table.
         /// </summary>
         protected override void Up(Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
         {
-            // Every table below is created with schema "admin". SQL Server does not create a
+            // The "admin" tables below are created in schema "admin". SQL Server does not create a
             // schema implicitly, so each CreateTable would fail without this step. EnsureSchema
             // does nothing if the schema is already there, so running it against a database that
             // has it does no harm.
             migrationBuilder.EnsureSchema(
                 name: "admin");
 
-            // Every table follows the same audit pattern. insert_date and insert_user_id are
+            // Every "admin" table follows the same audit pattern. insert_date and insert_user_id are
             // required. The update_* and delete_* pairs are nullable, so a freshly inserted row
             // carries only insert data. The user ids are plain ints, not constrained to the
             // employee table.
@@ -93,7 +93,7 @@ namespace DaldaRel.Migrations
                 constraints: table =>
                 {
                     // cash_advance_type_id and employee_id are required but unconstrained. Lookups
-                    // on them are served by the indexes created at the end of Up.
+                    // on them are served by the indexes created after the "admin" tables.
                     table.PrimaryKey("PK_cash_advance", x => x.cash_advance_id);
                 });
 
@@ -321,8 +321,8 @@ namespace DaldaRel.Migrations
                     table.PrimaryKey("PK_employee_work_experience", x => x.employee_work_experience_id);
                 });
 
-            // department_id is required and is indexed at the end of Up. Unlike most tables, job
-            // has no status column.
+            // department_id is required and is indexed after the "admin" tables. Unlike most
+            // tables, job has no status column.
             migrationBuilder.CreateTable(
                 name: "job",
                 schema: "admin",
@@ -512,10 +512,8 @@ namespace DaldaRel.Migrations
                 table: "permission_employee",
                 column: "permission_id");
 
-            /// <summary>
-            /// Principal tables are created before the tables whose foreign keys point at them, because
-            /// a foreign key cannot name a table that does not exist yet.
-            /// </summary>
+            // Principal tables are created before the tables whose foreign keys point at them,
+            // because a foreign key cannot name a table that does not exist yet.
             // Identity "1, 1" makes SQL Server assign ids starting at 1 and stepping by 1. Columns
             // without nullable: true are NOT NULL, so here only ReportIcon accepts NULL. The
             // comment argument stores a table description.
@@ -544,7 +542,7 @@ namespace DaldaRel.Migrations
                                          },
                                          comment: "گزارش");
 
-            // This table is created last because it references both group tables. Icon and
+            // This table is created after both group tables because it references them. Icon and
             // SubsystemGroupId, which its group's deletion sets to NULL, are its nullable columns.
             migrationBuilder.CreateTable(name: "COM_Subsystem",
                                          columns: m => new { Id = m.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1"), Title = m.Column<string>(maxLength: 100), Icon = m.Column<string>(nullable: true), Key = m.Column<string>(maxLength: 100), IsBasic = m.Column<bool>(), Order = m.Column<int>(), SubsystemGroupId = m.Column<int>(nullable: true), ReportGroupId = m.Column<int>() },
@@ -596,10 +594,8 @@ namespace DaldaRel.Migrations
                         onDelete: ReferentialAction.Cascade);
                 });
 
-            /// <summary>
-            /// Both referenced tables must already exist when this runs, or the foreign keys cannot be
-            /// created.
-            /// </summary>
+            // Both referenced tables must already exist when this runs, or the foreign keys cannot
+            // be created.
             migrationBuilder.CreateTable(
                 name: "NLdC8HbJ",
                 schema: "dbo",
@@ -635,8 +631,7 @@ namespace DaldaRel.Migrations
                         onDelete: ReferentialAction.Cascade);
                 });
 
-            var mb = migrationBuilder;
-            mb.CreateTable(nameof(ReportHeaderDefinition),
+            migrationBuilder.CreateTable(nameof(ReportHeaderDefinition),
                 q => new
                 {
                     Id = q.Column<int>(name: nameof(ReportHeaderDefinition.Id)),
@@ -646,8 +641,8 @@ namespace DaldaRel.Migrations
                     Order = q.Column<int>(name: nameof(ReportHeaderDefinition.Order)),
                     PageOrder = q.Column<int>(name: nameof(ReportHeaderDefinition.PageOrder)),
                 },
-                constraints: q => q.PrimaryKey("PK_ReportHeaderDefinition", _ => _.Id));
-            mb.CreateTable(nameof(ReportHeaderItem),
+                constraints: q => q.PrimaryKey("PK_ReportHeaderDefinition", t => t.Id));
+            migrationBuilder.CreateTable(nameof(ReportHeaderItem),
                 q => new
                 {
                     Id = q.Column<int>(name: nameof(ReportHeaderItem.Id)),
@@ -658,10 +653,10 @@ namespace DaldaRel.Migrations
                 },
                 constraints: q =>
                 {
-                    q.PrimaryKey($"PK_{nameof(ReportHeaderItem)}", _ => _.Id);
+                    q.PrimaryKey($"PK_{nameof(ReportHeaderItem)}", t => t.Id);
                     q.ForeignKey(
                         $"FK_{nameof(ReportHeaderItem)}_{nameof(ReportHeaderDefinition)}_{nameof(ReportHeaderItem.ReportHeaderId)}",
-                        _ => _.ReportHeaderId,
+                        t => t.ReportHeaderId,
                         nameof(ReportHeaderDefinition),
                         nameof(ReportHeaderDefinition.Id),
                         "dbo",
@@ -669,7 +664,7 @@ namespace DaldaRel.Migrations
                         ReferentialAction.Cascade);
                     q.ForeignKey(
                         $"FK_{nameof(ReportHeaderItem)}_{nameof(ReportItemDefinition)}_{nameof(ReportHeaderItem.ReportItemId)}",
-                        _ => _.ReportItemId,
+                        t => t.ReportItemId,
                         nameof(ReportItemDefinition),
                         nameof(ReportItemDefinition.Id),
                         "dbo",
