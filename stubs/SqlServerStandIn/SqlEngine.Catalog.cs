@@ -348,8 +348,8 @@ internal sealed partial class Session
                 return;
             }
             var obj = Find(schema, name);
-            string type = kind switch { "TABLE" => "U", "VIEW" => "V", "FUNCTION" => "FN IF TF", _ => "P" };
-            if (obj == null || !type.Split(' ').Contains(obj.Type))
+            string types = kind switch { "TABLE" => "U", "VIEW" => "V", "FUNCTION" => "FN IF TF", _ => "P" };
+            if (obj == null || !types.Split(' ').Contains(obj.Type))
             {
                 if (!ifExists)
                     throw new SqlServerError(3701, $"Cannot drop the {word} '{written}', because it does not exist or you do not have permission.");
@@ -394,9 +394,9 @@ internal sealed partial class Session
             throw new SqlServerError(208, $"Invalid object name '{string.Join(".", parts)}'.");
         if (!obj.Table.Columns.Any(c => c.Identity))
             throw new SqlServerError(8106, $"Table '{string.Join(".", parts)}' does not have the identity property. Cannot perform SET operation.");
-        if (on && IdentityInsertTable != 0 && IdentityInsertTable != obj.Id)
+        if (on && IdentityInsertTableId != 0 && IdentityInsertTableId != obj.Id)
             throw new SqlServerError(8107, $"IDENTITY_INSERT is already ON for another table. Cannot perform SET operation for table '{string.Join(".", parts)}'.");
-        IdentityInsertTable = on ? obj.Id : IdentityInsertTable == obj.Id ? 0 : IdentityInsertTable;
+        IdentityInsertTableId = on ? obj.Id : IdentityInsertTableId == obj.Id ? 0 : IdentityInsertTableId;
     }
 
     /// <summary>sp_rename of a column, index or table.</summary>
@@ -777,9 +777,9 @@ internal sealed partial class Parser
         }
         else if (Accept("DEFAULT"))
         {
-            int binds = B.Count;
+            int bindCount = B.Count;
             var e = Unary(new Scope());
-            if (B.Count != binds)
+            if (B.Count != bindCount)
                 throw new SqlServerError(128, "The name is not permitted in this context. Valid expressions are constants, constant expressions, and (in some contexts) variables. Column names are not permitted.");
             if (col == null)
             {
@@ -998,23 +998,23 @@ internal sealed partial class Parser
             }
             else if (kind == "INDEX")
             {
-                List<string> table;
+                List<string> tableParts;
                 if (Accept("ON"))
-                    table = MultiName();
+                    tableParts = MultiName();
                 else
                 {
-                    table = parts.Take(parts.Count - 1).ToList();
+                    tableParts = parts.Take(parts.Count - 1).ToList();
                     parts = parts.Skip(parts.Count - 1).ToList();
                 }
                 if (Live)
                 {
-                    var obj = AlterTarget(table, 3701);
+                    var obj = AlterTarget(tableParts, 3701);
                     var def = obj.Table.Clone();
                     var ix = def.Indexes.FirstOrDefault(i => i.Name.Equals(parts[^1], StringComparison.OrdinalIgnoreCase));
                     if (ix == null && !ifExists)
-                        throw new SqlServerError(3701, $"Cannot drop the index '{string.Join(".", table)}.{parts[^1]}', because it does not exist or you do not have permission.");
+                        throw new SqlServerError(3701, $"Cannot drop the index '{string.Join(".", tableParts)}.{parts[^1]}', because it does not exist or you do not have permission.");
                     if (ix != null && ix.Constraint)
-                        throw new SqlServerError(3723, $"An explicit DROP INDEX is not allowed on index '{string.Join(".", table)}.{ix.Name}'. It is being used for UNIQUE KEY constraint enforcement.");
+                        throw new SqlServerError(3723, $"An explicit DROP INDEX is not allowed on index '{string.Join(".", tableParts)}.{ix.Name}'. It is being used for UNIQUE KEY constraint enforcement.");
                     if (ix != null)
                     {
                         def.Indexes.Remove(ix);

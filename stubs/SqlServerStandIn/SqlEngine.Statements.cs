@@ -387,10 +387,10 @@ internal sealed partial class Parser
             }
             return;
         }
-        string result = null;
+        string statusVariable = null;
         if (Cur.Kind == TK.Var && Next().IsOp("="))
         {
-            result = Cur.Text;
+            statusVariable = Cur.Text;
             p += 2;
         }
         var parts = MultiName();
@@ -425,8 +425,8 @@ internal sealed partial class Parser
         var values = exprs.Count == 0 ? new object[0] : S.Query("SELECT " + string.Join(", ", exprs.Select(x => x.Sql == "DEFAULT" ? "NULL" : x.Sql)), B, out _)[0];
         var args = names.Select((n, i) => new Arg(n, values[i], exprs[i].Sql == "DEFAULT")).ToList();
         object status = CallProcedure(S, parts, args, F.Out);
-        if (result != null)
-            SetVar(result, status);
+        if (statusVariable != null)
+            SetVar(statusVariable, status);
     }
 
     internal sealed record Arg(string Name, object Value, bool IsDefault);
@@ -499,7 +499,7 @@ internal sealed partial class Parser
         if (Cur.Kind == TK.Var)
         {
             var v = TableVar(T[p++].Text);
-            return new Target { Sql = "temp." + Q(v.Temp), Alias = v.Name, Display = v.Name, Cols = v.Table };
+            return new Target { Sql = "temp." + Bracket(v.Temp), Alias = v.Name, Display = v.Name, Cols = v.Table };
         }
         var parts = MultiName();
         var (schema, name) = SplitName(parts);
@@ -508,9 +508,9 @@ internal sealed partial class Parser
         {
             if (Live)
                 throw new SqlServerError(208, $"Invalid object name '{string.Join(".", parts)}'.");
-            return new Target { Sql = "main." + Q(name), Alias = name, Display = name };
+            return new Target { Sql = "main." + Bracket(name), Alias = name, Display = name };
         }
-        return new Target { Sql = S.Db(obj.Schema) + "." + Q(obj.Name), Alias = obj.Name, Display = obj.Schema + "." + obj.Name, Cols = obj.Table.Columns, Obj = obj };
+        return new Target { Sql = S.Db(obj.Schema) + "." + Bracket(obj.Name), Alias = obj.Name, Display = obj.Schema + "." + obj.Name, Cols = obj.Table.Columns, Obj = obj };
     }
 
     private static List<Col> TypedCols(Target target)
@@ -587,7 +587,7 @@ internal sealed partial class Parser
             var binds = new Dictionary<string, object>();
             for (int i = 0; i < row.Length; i++)
                 binds["@o" + i] = row[i];
-            S.NonQuery("INSERT INTO temp." + Q(output.Into.Temp) + " VALUES (" + string.Join(", ", binds.Keys) + ")", binds);
+            S.NonQuery("INSERT INTO temp." + Bracket(output.Into.Temp) + " VALUES (" + string.Join(", ", binds.Keys) + ")", binds);
         }
     }
 
@@ -610,7 +610,7 @@ internal sealed partial class Parser
         var cols = Cur.IsOp("(") ? ColumnNames() : null;
         bool listed = cols != null;
         var output = Accept("OUTPUT") ? OutputClause(target, new Scope()) : null;
-        bool identityInsert = target.Obj != null && S.IdentityInsertTable == target.Obj.Id;
+        bool identityInsert = target.Obj != null && S.IdentityInsertTableId == target.Obj.Id;
         cols ??= target.Cols?.Where(c => !c.Identity || identityInsert).Select(c => c.Name).ToList();
         var defs = cols?.Select(c => TargetColumn(target, c)).ToList();
         if (Live && target.Obj != null)
@@ -621,7 +621,7 @@ internal sealed partial class Parser
             if (identity != null && identityInsert && !defs.Contains(identity))
                 throw new SqlServerError(545, $"Explicit value must be specified for identity column in table '{target.Obj.Name}' either when IDENTITY_INSERT is set to ON or when a replication user is inserting into a NOT FOR REPLICATION identity column.");
         }
-        string columnList = cols == null ? "" : "(" + string.Join(", ", cols.Select(Q)) + ") ";
+        string columnList = cols == null ? "" : "(" + string.Join(", ", cols.Select(Bracket)) + ") ";
         string sql;
         if (Accept("DEFAULT"))
         {
@@ -697,11 +697,11 @@ internal sealed partial class Parser
             var e = Expr(scope);
             if (op != "=")
                 e = Combine(op.Substring(0, 1), Column(parts, scope), e);
-            sets.Add(Q(parts[^1]) + " = " + Store(e, target, col));
+            sets.Add(Bracket(parts[^1]) + " = " + Store(e, target, col));
         }
         while (AcceptOp(","));
         var output = Accept("OUTPUT") ? OutputClause(target, scope) : null;
-        string sql = "UPDATE " + target.Sql + " AS " + Q(target.Alias) + " SET " + string.Join(", ", sets);
+        string sql = "UPDATE " + target.Sql + " AS " + Bracket(target.Alias) + " SET " + string.Join(", ", sets);
         if (Accept("FROM"))
             sql += " FROM " + FromList(scope);
         if (Accept("WHERE"))
@@ -718,7 +718,7 @@ internal sealed partial class Parser
         var scope = new Scope();
         scope.Sources.Add(new Source { Alias = target.Alias, Cols = TypedCols(target) });
         var output = Accept("OUTPUT") ? OutputClause(target, scope) : null;
-        string sql = "DELETE FROM " + target.Sql + " AS " + Q(target.Alias);
+        string sql = "DELETE FROM " + target.Sql + " AS " + Bracket(target.Alias);
         if (Accept("WHERE"))
             sql += " WHERE " + Expr(scope).Sql;
         if (Live)
@@ -759,7 +759,7 @@ internal sealed partial class Parser
         int start = p;
         var all = new List<object[]>();
         Output output = null;
-        string identityTable = target.Obj != null && S.IdentityInsertTable == target.Obj.Id ? null : target.Cols?.FirstOrDefault(c => c.Identity)?.Name;
+        string identityColumn = target.Obj != null && S.IdentityInsertTableId == target.Obj.Id ? null : target.Cols?.FirstOrDefault(c => c.Identity)?.Name;
         foreach (var row in rows)
         {
             p = start;
@@ -784,11 +784,11 @@ internal sealed partial class Parser
             }
             while (AcceptOp(","));
             ExpectOp(")");
-            if (identityTable != null && cols.Any(c => c.Equals(identityTable, StringComparison.OrdinalIgnoreCase)) && Live)
+            if (identityColumn != null && cols.Any(c => c.Equals(identityColumn, StringComparison.OrdinalIgnoreCase)) && Live)
                 throw new SqlServerError(544, $"Cannot insert explicit value for identity column in table '{target.Obj.Name}' when IDENTITY_INSERT is set to OFF.");
             output = Accept("OUTPUT") ? OutputClause(target, new Scope()) : null;
             RowAlias = null;
-            string sql = "INSERT INTO " + target.Sql + " (" + string.Join(", ", cols.Select(Q)) + ") VALUES (" + string.Join(", ", values) + ")";
+            string sql = "INSERT INTO " + target.Sql + " (" + string.Join(", ", cols.Select(Bracket)) + ") VALUES (" + string.Join(", ", values) + ")";
             if (Live)
             {
                 S.Verb = "INSERT";

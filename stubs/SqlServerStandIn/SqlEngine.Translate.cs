@@ -133,7 +133,7 @@ internal sealed partial class Parser
         return parts;
     }
 
-    private static string Q(string name) => "[" + name + "]";
+    private static string Bracket(string name) => "[" + name + "]";
 
     private string Bind(object value)
     {
@@ -175,7 +175,7 @@ internal sealed partial class Parser
                 if (names != null && cte.Cols != null)
                     cte.Cols = cte.Cols.Select((c, i) => new Col(i < names.Count ? names[i] : c.Name, c.Type)).ToList();
                 scope.Ctes[name] = cte;
-                parts.Add(Q(name) + (names != null ? "(" + string.Join(", ", names.Select(Q)) + ")" : "") + " AS (" + cte.Sql + ")");
+                parts.Add(Bracket(name) + (names != null ? "(" + string.Join(", ", names.Select(Bracket)) + ")" : "") + " AS (" + cte.Sql + ")");
             }
             while (AcceptOp(","));
             with = "WITH " + string.Join(", ", parts) + " ";
@@ -299,7 +299,7 @@ internal sealed partial class Parser
                     throw new SqlServerError(4104, $"The multi-part identifier \"{alias}\" could not be bound.");
                 if (cols == null || sources.Any(s => s.Cols == null))
                 {
-                    items.Add(alias == null ? "*" : Q(alias) + ".*");
+                    items.Add(alias == null ? "*" : Bracket(alias) + ".*");
                     cols = null;
                     continue;
                 }
@@ -307,7 +307,7 @@ internal sealed partial class Parser
                 {
                     foreach (var c in s.Cols)
                     {
-                        items.Add(Q(s.Alias) + "." + Q(c.Name));
+                        items.Add(Bracket(s.Alias) + "." + Bracket(c.Name));
                         cols.Add(c);
                     }
                 }
@@ -336,7 +336,7 @@ internal sealed partial class Parser
                 name = T[p++].Text;
             }
             name ??= e.Name ?? "";
-            items.Add(e.Sql + (name.Length > 0 ? " AS " + Q(name) : ""));
+            items.Add(e.Sql + (name.Length > 0 ? " AS " + Bracket(name) : ""));
             cols?.Add(new Col(name, e.Type));
         }
         p = end;
@@ -455,7 +455,7 @@ internal sealed partial class Parser
                 ExpectOp(")");
                 alias = Alias() ?? throw Syntax();
                 var names = ColumnNames();
-                sql = "(" + string.Join(" UNION ALL ", rows.Select(r => "SELECT " + string.Join(", ", r.Select((x, i) => x.Sql + " AS " + Q(names[i]))))) + ")";
+                sql = "(" + string.Join(" UNION ALL ", rows.Select(r => "SELECT " + string.Join(", ", r.Select((x, i) => x.Sql + " AS " + Bracket(names[i]))))) + ")";
                 cols = names.Select((n, i) => new Col(n, rows[0][i].Type)).ToList();
             }
             else
@@ -468,7 +468,7 @@ internal sealed partial class Parser
                 if (Cur.IsOp("(") && cols != null)
                 {
                     var names = ColumnNames();
-                    sql = "(SELECT " + string.Join(", ", names.Select((n, i) => Q(cols[i].Name) + " AS " + Q(n))) + " FROM " + sql + ")";
+                    sql = "(SELECT " + string.Join(", ", names.Select((n, i) => Bracket(cols[i].Name) + " AS " + Bracket(n))) + " FROM " + sql + ")";
                     cols = names.Select((n, i) => new Col(n, cols[i].Type)).ToList();
                 }
             }
@@ -477,7 +477,7 @@ internal sealed partial class Parser
         {
             var v = TableVar(T[p++].Text);
             alias = Alias() ?? v.Name;
-            sql = "temp." + Q(v.Temp);
+            sql = "temp." + Bracket(v.Temp);
             cols = v.Table.Select(c => new Col(c.Name, Values.TypeOf(c.Type))).ToList();
         }
         else
@@ -496,7 +496,7 @@ internal sealed partial class Parser
                 p++;
         }
         scope.Sources.Add(new Source { Alias = alias, Cols = cols });
-        return sql + " AS " + Q(alias);
+        return sql + " AS " + Bracket(alias);
     }
 
     private List<string> ColumnNames()
@@ -527,12 +527,12 @@ internal sealed partial class Parser
             for (var s = scope; s != null; s = s.Parent)
             {
                 if (s.Ctes.TryGetValue(parts[0], out var cte))
-                    return (Q(parts[0]), cte.Cols);
+                    return (Bracket(parts[0]), cte.Cols);
             }
         }
         var sys = Catalog.SysView(parts);
         if (sys != null)
-            return ("temp." + Q(sys.Value.Name), sys.Value.Cols);
+            return ("temp." + Bracket(sys.Value.Name), sys.Value.Cols);
         var (schema, name) = SplitName(parts);
         var obj = S.Find(schema, name);
         if (obj == null || obj.Type is not ("U" or "V"))
@@ -541,12 +541,12 @@ internal sealed partial class Parser
                 throw new SqlServerError(216, $"Parameters were not supplied for the function '{string.Join(".", parts)}'.");
             if (Live)
                 throw new SqlServerError(208, $"Invalid object name '{string.Join(".", parts)}'.");
-            return (S.Db(schema) + "." + Q(name), null);
+            return (S.Db(schema) + "." + Bracket(name), null);
         }
         if (obj.Type == "U")
-            return (S.Db(obj.Schema) + "." + Q(obj.Name), obj.Table.Columns.Select(c => new Col(c.Name, Values.TypeOf(c.Type))).ToList());
+            return (S.Db(obj.Schema) + "." + Bracket(obj.Name), obj.Table.Columns.Select(c => new Col(c.Name, Values.TypeOf(c.Type))).ToList());
         var view = new Parser(S, obj.Definition, new Frame(F.Out)) { B = B, Live = Live };
-        var module = view.Module();
+        view.Module();
         var q = view.Query(new Scope());
         return ("(" + q.Sql + ")", q.Cols);
     }
@@ -591,12 +591,12 @@ internal sealed partial class Parser
         }
         var cols = module.Table.Select(c => new Col(c.Name, Values.TypeOf(c.Type))).ToList();
         if (!Live)
-            return ("(SELECT " + string.Join(", ", cols.Select(c => "NULL AS " + Q(c.Name))) + " WHERE 0)", cols);
+            return ("(SELECT " + string.Join(", ", cols.Select(c => "NULL AS " + Bracket(c.Name))) + " WHERE 0)", cols);
         var values = args.Count == 0 ? new object[0] : S.Query("SELECT " + string.Join(", ", args.Select(a => a.Sql == "DEFAULT" ? "NULL" : a.Sql)), B, out _)[0];
         for (int i = 0; i < values.Length; i++)
             values[i] = args[i].Sql == "DEFAULT" ? module.Params[i].Default : values[i];
         string temp = S.RunTableFunction(module, values, F.Out);
-        return ("temp." + Q(temp), cols);
+        return ("temp." + Bracket(temp), cols);
     }
 
     private static void CheckArgCount(Module module, int count)
@@ -874,7 +874,7 @@ internal sealed partial class Parser
         }
         if (!bound && Live)
             throw new SqlServerError(4104, $"The multi-part identifier \"{string.Join(".", parts)}\" could not be bound.");
-        string sql = parts.Count == 1 ? Q(col) : Q(parts[^2]) + "." + Q(col);
+        string sql = parts.Count == 1 ? Bracket(col) : Bracket(parts[^2]) + "." + Bracket(col);
         return new X(sql, type, col);
     }
 

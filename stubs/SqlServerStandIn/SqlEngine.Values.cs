@@ -145,7 +145,7 @@ internal static class Values
 
     /// <summary>The storage value of a result of a CAST (store false) or of an assignment to a column
     /// (store true: too long strings are refused, as SQL Server does).</summary>
-    public static object Coerce(object v, string type, bool store = false, string column = null)
+    public static object Coerce(object v, string type, bool store = false, string tableAndColumn = null)
     {
         if (v == null || v is DBNull)
             return null;
@@ -215,7 +215,7 @@ internal static class Values
                 if (len > 0 && t.Length > len)
                 {
                     if (store)
-                        throw new SqlServerError(2628, $"String or binary data would be truncated in table '{column?.Split('|')[0]}', column '{column?.Split('|').Last()}'. Truncated value: '{t.Substring(0, len)}'.");
+                        throw new SqlServerError(2628, $"String or binary data would be truncated in table '{tableAndColumn?.Split('|')[0]}', column '{tableAndColumn?.Split('|').Last()}'. Truncated value: '{t.Substring(0, len)}'.");
                     t = t.Substring(0, len);
                 }
                 return t;

@@ -54,8 +54,8 @@ END");
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Equal("Row 42 approved", JObject.Parse(await response.Content.ReadAsStringAsync())["message"].ToString());
             using var read = _api.NewContext();
-            var row = read.Database.SqlQueryRaw<ApprovalRow>("SELECT RowId, Note, Amount, ApprovedBy FROM Approval").ToList();
-            Assert.Equal(new ApprovalRow { RowId = 42, Note = "ok", Amount = 12.5m, ApprovedBy = user.Id }, Assert.Single(row));
+            var rows = read.Database.SqlQueryRaw<ApprovalRow>("SELECT RowId, Note, Amount, ApprovedBy FROM Approval").ToList();
+            Assert.Equal(new ApprovalRow { RowId = 42, Note = "ok", Amount = 12.5m, ApprovedBy = user.Id }, Assert.Single(rows));
         }
 
         public record ApprovalRow
