@@ -53,8 +53,8 @@ namespace DaldaRel.Migrations
                 UserId = p.Column<int>(nullable: false)
             }, constraints: p =>
             {
-                // The primary key constraint is named explicitly. Down and any later migration
-                // refer to constraints by these names, so they must stay stable.
+                // The primary key constraint is named explicitly. Later migrations refer to
+                // constraints by these names, so they must stay stable.
                 p.PrimaryKey(ib.ir.Hm(), x => x.Id);
                 // Cascade means deleting a principal row also deletes every action row that points
                 // to it. The inputs of those actions then cascade in turn through the inputs

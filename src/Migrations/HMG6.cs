@@ -589,7 +589,7 @@ namespace DaldaRel.Migrations
             modelBuilder.Entity("DaldaRel.Data.Models.Node_",
                 b =>
                 {
-                    // No navigation property on the child side and no OnDelete call, so the key is
+                    // NodeId_ is nullable and neither IsRequired nor OnDelete is set, so the key is
                     // optional. This sets the parent/children tree of Node_ through the Nodes_
                     // collection.
                     b.HasOne("DaldaRel.Data.Models.Node_", null)
